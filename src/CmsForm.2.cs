@@ -477,7 +477,7 @@ namespace jaldemex
 					string text2 = array[i];
 					if (text2.EndsWith(".exe"))
 					{
-						string text3 = text2.Substring(text2.LastIndexOf("\\") + 1);
+						string text3 = System.IO.Path.GetFileName(text2);
 						// Keeps the text before the first ".exe", so "Group1.exe" becomes
 						// "Group1".
 						text = text3.Substring(0, text3.IndexOf(".exe"));

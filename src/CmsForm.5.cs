@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using jaldemex.entity;
 using jaldemex.util;
 using jaldemex.util.ado;
-using jaldemex.util.log;
 using jaldemex.util.http;
 
 namespace jaldemex {

@@ -25,9 +25,6 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
-using TOP;
-using TOP.Request;
-using TOP.Response;
 namespace jaldemex
 {
     public partial class CmsForm : BaseForm
@@ -211,15 +208,15 @@ namespace jaldemex
                 webBrowser_send_content.IsWebBrowserContextMenuEnabled = false;
                 // EditMode makes the blank page editable in place, and 2D-Position lets absolutely
                 // positioned elements in it be dragged.
-                webBrowser_send_content.Document.ExecCommand("EditMode", false, null);
-                webBrowser_send_content.Document.ExecCommand("2D-Position", false, null);
+                webBrowser_send_content.Document?.ExecCommand("EditMode", false, null);
+                webBrowser_send_content.Document?.ExecCommand("2D-Position", false, null);
 
 
                 webBrowser_zhuanhua.ScriptErrorsSuppressed = true;
                 webBrowser_zhuanhua.Navigate("about:blank");
                 webBrowser_zhuanhua.IsWebBrowserContextMenuEnabled = false;
-                webBrowser_zhuanhua.Document.ExecCommand("EditMode", false, null);
-                webBrowser_zhuanhua.Document.ExecCommand("2D-Position", false, null);
+                webBrowser_zhuanhua.Document?.ExecCommand("EditMode", false, null);
+                webBrowser_zhuanhua.Document?.ExecCommand("2D-Position", false, null);
 
                 // Settings are loaded before checkBoxAutoLogin is read, so whatever init_config
                 // applies is in place when the auto-login choice is made.
@@ -389,9 +386,9 @@ namespace jaldemex
                 contextMenuStripTool.Items.Add("粘贴");
                 contextMenuStripTool.Items[0].Click += method_67;
                 contextMenuStripTool.Items.Add("复制");
-                contextMenuStripTool.Items[1].Click += method_68;
+                contextMenuStripTool.Items[1].Click += method_69;
                 contextMenuStripTool.Items.Add("清空");
-                contextMenuStripTool.Items[2].Click += method_69;
+                contextMenuStripTool.Items[2].Click += method_68;
             }
             catch (Exception ex)
             {

@@ -1,0 +1,9 @@
+namespace jaldemex
+{
+    public class ShowQqForm : BaseForm
+    {
+        public ShowQqForm(CmsForm form)
+        {
+        }
+    }
+}

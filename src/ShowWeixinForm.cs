@@ -1,0 +1,9 @@
+namespace jaldemex
+{
+    public class ShowWeixinForm : BaseForm
+    {
+        public ShowWeixinForm(CmsForm form)
+        {
+        }
+    }
+}

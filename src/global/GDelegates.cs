@@ -1,0 +1,6 @@
+namespace jaldemex.global
+{
+    public delegate void GDelegate83(int code, bool value);
+    public delegate void GDelegate85(string text);
+    public delegate void GDelegate185(int id);
+}

@@ -1,0 +1,6 @@
+namespace jaldemex.util.ado
+{
+    public class SqliteHelper
+    {
+    }
+}
