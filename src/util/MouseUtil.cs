@@ -1,12 +1,12 @@
-using System;
-using System.Collections;
-using System.Text;
-using jaldemex.entity;
+using System.Windows.Forms;
 
 namespace jaldemex.util
 {
     public class MouseUtil
     {
-        public static void paste() { }
+        public static void paste()
+        {
+            SendKeys.SendWait("^v");
+        }
     }
 }

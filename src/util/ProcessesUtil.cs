@@ -1,12 +1,21 @@
-using System;
 using System.Collections;
-using System.Text;
-using jaldemex.entity;
 
 namespace jaldemex.util
 {
     public class ProcessesUtil
     {
-        public static ArrayList getWindows(CmsForm form, string filter) { return new ArrayList(); }
+        /// <summary>The non-empty titles of the desktop's windows whose class name is filter.</summary>
+        public static ArrayList getWindows(CmsForm form, string filter)
+        {
+            ArrayList titles = new ArrayList();
+            foreach (WindowInfo w in form.GetAllDesktopWindows())
+            {
+                if (w.szClassName == filter && !string.IsNullOrEmpty(w.szWindowName))
+                {
+                    titles.Add(w.szWindowName);
+                }
+            }
+            return titles;
+        }
     }
 }

@@ -24,6 +24,7 @@ namespace jaldemex.Tests
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             CmsForm form = new CmsForm();
             form.CreateControl();
+            form.Handle.ToString();
             return form;
         }
 
