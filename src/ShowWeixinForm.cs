@@ -4,6 +4,7 @@ namespace jaldemex
     {
         public ShowWeixinForm(CmsForm form)
         {
+            ShowQqForm.build(this, "选择微信群", form.appBean.weixin_list, form.textBox_fenqun_weixin_name);
         }
     }
 }
