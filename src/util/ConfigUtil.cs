@@ -77,7 +77,7 @@ namespace jaldemex.util
                 data["server_url"] = Constants.server_url;
                 data["alimama_url"] = Constants.alimama_url;
                 data["weibo_url"] = Constants.weibo_url;
-                File.WriteAllText(form.app_path + "dat\\config.json", data.ToJson(), Encoding.UTF8);
+                File.WriteAllText(form.app_path + "dat\\config.json", data.ToJson());
                 LogUtil.log_call(form, "设置已保存");
             }
             catch (Exception ex)
@@ -92,7 +92,7 @@ namespace jaldemex.util
             try
             {
                 string path = form.app_path + "dat\\config.json";
-                JsonData data = JsonMapper.ToObject(File.Exists(path) ? File.ReadAllText(path, Encoding.UTF8) : "{}");
+                JsonData data = JsonMapper.ToObject(File.Exists(path) ? File.ReadAllText(path) : "{}");
                 foreach (FieldInfo field in fields(form))
                 {
                     if (!data.ContainsKey(field.Name))

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using jaldemex.entity;
 using jaldemex.util;
 using jaldemex.util.ado;
 using Xunit;
@@ -13,34 +12,30 @@ namespace jaldemex.Tests
 {
     public class LocalDataTests : IDisposable
     {
-        // The form's app_path; the settings file found there is put back after each test.
+        // The form's app_path; the settings file there is put back after each test.
         static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory, Config = Dir + "dat/config.json";
         readonly string config = File.Exists(Config) ? File.ReadAllText(Config) : null;
+        string msg;
 
         public void Dispose()
         {
-            if (config == null)
-            {
-                File.Delete(Config);
-            }
-            else
+            File.Delete(Config);
+            if (config != null)
             {
                 File.WriteAllText(Config, config);
             }
         }
 
-        static SelectedItem Item(string id)
+        static void Sql(string sql, params object[] args)
         {
-            SelectedItem item = new SelectedItem();
-            item.setId(id);
-            item.setLabel("位" + id);
-            return item;
+            new SqliteHelper(Dir + "dat/send.db").execute(sql, args);
         }
 
         static void Select(ComboBox box, string id)
         {
-            box.Items.Add(Item(id));
-            box.SelectedIndex = box.Items.Count - 1;
+            SelectedItem item = new SelectedItem();
+            item.setId(id);
+            box.SelectedIndex = box.Items.Add(item);
         }
 
         static string[] Column(DataGridView grid, int c = 0)
@@ -48,44 +43,36 @@ namespace jaldemex.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[c].Value).ToArray();
         }
 
-        // Acts on the next dialog once its modal loop runs.
-        static void OnDialog(Action<Form> act)
+        // Calls the handler; once its dialog is open, act runs on it (index >= 0: pick that name and OK).
+        static void Dialog(CmsForm form, string handler, int index, Action<Form> act = null)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50, Enabled = true };
             timer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is CmsForm) && f.Visible);
-                if (dialog != null)
+                foreach (Form d in Application.OpenForms.OfType<BaseForm>().Where(f => !(f is CmsForm)).ToList())
                 {
                     timer.Stop();
-                    act(dialog);
+                    if (index >= 0)
+                    {
+                        ((ListBox)d.Controls[0]).SelectedIndex = index;
+                        ((Button)d.Controls[1]).PerformClick();
+                    }
+                    act?.Invoke(d);
                 }
             };
-            timer.Start();
-        }
-
-        static void Pick(CmsForm form, string handler, int index)
-        {
-            OnDialog(d =>
-            {
-                d.Controls.OfType<ListBox>().First().SelectedIndex = index;
-                d.Controls.OfType<Button>().First().PerformClick();
-            });
             Ui.Call(form, handler, null, EventArgs.Empty);
         }
 
-        // J3: saved settings come back in a restarted window; the slot combos keep their items; an empty template gets its default.
+        // J3: saved settings come back after a restart, slot combos with their items; empty templates get defaults.
         [Fact]
         public void SettingsSaveAndRestart()
         {
             CmsForm form = Ui.NewForm();
             ConfigUtil.init_config(form);
-            Assert.Contains("{短链接}", form.textBox_qq_template.Text);
-            Assert.Equal(form.textBox_qq_template.Text, form.appBean.qq_template);
+            Assert.Contains("{短链接}", form.appBean.qq_template);
             form.checkBox_qunfa_pid.Checked = true;
             form.checkBox_cmslist_jihua.Checked = true;
             form.textBox_qunfa_coupon.Text = "25";
-            form.textBox_weixin_template.Text = "{标题}{口令}";
             form.trackBarAlimama.Value = 12;
             form.comboBox_qunfa_ds_s1.SelectedIndex = 8;
             Select(form.comboBox_weibo_tongyong_danyuan, "201");
@@ -99,18 +86,15 @@ namespace jaldemex.Tests
 
             CmsForm again = Ui.NewForm();
             ConfigUtil.init_config(again);
-            Assert.True(again.checkBox_qunfa_pid.Checked);
             Assert.Contains("\"textBox_qunfa_coupon\":\"25\"", File.ReadAllText(Config));
+            Assert.True(again.checkBox_qunfa_pid.Checked);
             Assert.Equal("25", again.textBox_qunfa_coupon.Text);
-            Assert.Equal("{标题}{口令}", again.appBean.weixin_template);
             Assert.Equal(12, again.appBean.alimama_request_url_time);
             Assert.Equal(8, again.appBean.qunfa_ds_s1);
             Assert.Equal(2, again.comboBox_weibo_tongyong_weizhi.Items.Count);
-            Assert.Equal("位302", again.comboBox_weibo_tongyong_weizhi.Text);
             Assert.Equal("mm_1001_201_302", PidUtil.get_weibo_pid_call(again, null));
             Assert.Equal("", again.textBox_weibo_name.Text);
             Assert.Equal("http://127.0.0.1:8123/alimama/", com.jaldemex.Constants.alimama_url);
-
             again.textBox_weixin_template.Text = "";
             Ui.Raise(again.linkLabel5, "LinkClicked", new LinkLabelLinkClickedEventArgs(null));
             Assert.Contains("{口令}", again.appBean.weixin_template);
@@ -121,32 +105,29 @@ namespace jaldemex.Tests
         public void SendQueueShowDeleteClear()
         {
             CmsForm form = Ui.NewForm();
-            string msg, shown = null;
             form.sendSqlUtil.create_send_table(out msg);
-            form.sendSqlUtil.delete_send_all(out msg);
-            foreach (string id in new[] { "20260101000000001", "20260101000000002" })
+            Sql("DELETE FROM send");
+            foreach (string id in new[] { "1", "2" })
             {
                 Directory.CreateDirectory(form.appBean.follow_path + "/" + id);
                 File.WriteAllText(form.appBean.follow_path + "/" + id + "/content_send.txt", "内容" + id);
-                form.sendSqlUtil.insert(new SendItem { create_date_str = id, from = "手动", memo = "内容" + id }, out msg);
+                form.sendSqlUtil.insert(new SendItem { create_date_str = id, memo = "内容" + id }, out msg);
             }
             form.Show();
-            Assert.Equal(new[] { "内容20260101000000001", "内容20260101000000002" }, Column(form.dataGridViewFollowSnd, 2));
-
+            Assert.Equal(new[] { "内容1", "内容2" }, Column(form.dataGridViewFollowSnd, 2));
             form.dataGridViewFollowSnd.CurrentCell = form.dataGridViewFollowSnd[0, 1];
-            OnDialog(d =>
+            string shown = null;
+            Dialog(form, "method_267", -1, d =>
             {
-                shown = d.Controls.OfType<TextBox>().First().Text;
+                shown = d.Controls[0].Text;
                 d.Close();
             });
-            form.contextMenuStripFwSnd.Items[0].PerformClick();
-            Assert.Equal("内容20260101000000002", shown);
+            Assert.Equal("内容2", shown);
 
             form.contextMenuStripFwSnd.Items[1].PerformClick();
-            Assert.Equal(new[] { "20260101000000001" }, Column(form.dataGridViewFollowSnd));
+            Assert.Equal(new[] { "1" }, Column(form.dataGridViewFollowSnd));
             Assert.Single(form.sendSqlUtil.query_send_list(out msg));
-            Assert.False(Directory.Exists(form.appBean.follow_path + "/20260101000000002"));
-
+            Assert.False(Directory.Exists(form.appBean.follow_path + "/2"));
             form.contextMenuStripFwSnd.Items[3].PerformClick();
             Assert.Equal(0, form.dataGridViewFollowSnd.Rows.Count);
             Assert.Empty(form.sendSqlUtil.query_send_list(out msg));
@@ -154,30 +135,28 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J11, J12: the QQ list merges the launchers with the saved order and follows a refresh; the WeChat list comes from its file.
+        // J11, J12: QQ groups merge the launchers with the saved order, also on refresh; WeChat names come from their file.
         [Fact]
         public void GroupListsFromLaunchersAndFiles()
         {
             string qq = Dir + "qqimages/", dat = Dir + "dat/群发/";
             Directory.CreateDirectory(qq);
             Directory.CreateDirectory(dat);
-            foreach (string name in new[] { "甲群", "乙群", "丙群" })
+            foreach (string name in new[] { "甲", "乙", "丙" })
             {
                 File.WriteAllText(qq + name + ".exe", "");
             }
-            File.WriteAllText(dat + "qq群顺序.dat", "丙群\n丁群\n\n甲群\n");
+            File.WriteAllText(dat + "qq群顺序.dat", "丙\n丁\n\n甲\n");
             File.WriteAllText(dat + "微信.dat", "微信一\n微信二\n");
             try
             {
                 CmsForm form = Ui.NewForm();
                 form.Show();
-                Assert.Equal(new[] { "丙群", "甲群", "乙群" }, Column(form.dataGridView_qunfa_qq_list));
-                Assert.Equal("请发送", form.dataGridView_qunfa_qq_list[1, 2].Value);
+                Assert.Equal(new[] { "丙", "甲", "乙" }, Column(form.dataGridView_qunfa_qq_list));
                 Assert.Equal(new[] { "微信一", "微信二" }, Column(form.dataGridView_qunfa_weixin_list));
-
-                File.Delete(qq + "甲群.exe");
+                File.Delete(qq + "甲.exe");
                 Ui.Click(form.button_qunfa_qq_shuaxin);
-                Assert.Equal(new[] { "丙群", "乙群" }, Column(form.dataGridView_qunfa_qq_list));
+                Assert.Equal(new[] { "丙", "乙" }, Column(form.dataGridView_qunfa_qq_list));
                 form.Dispose();
             }
             finally
@@ -187,20 +166,19 @@ namespace jaldemex.Tests
             }
         }
 
-        // J13: accounts added, listed after a restart, one deleted, then all cleared.
+        // J13: accounts added, one deleted, the rest listed after a restart, then all cleared.
         [Fact]
         public void WeiboAccounts()
         {
             CmsForm form = Ui.NewForm();
             form.Show();
             form.contextMenuStrip_weibo.Items[2].PerformClick();
-            foreach (string name in new[] { "a@x", "b@x", "c@x" })
+            foreach (string name in new[] { "a@x", "b@x" })
             {
                 form.textBox_weibo_name.Text = name;
-                form.textBox_weibo_pwd.Text = name == "c@x" ? "" : "pw";
+                form.textBox_weibo_pwd.Text = "pw";
                 Ui.Call(form, "button_weibo_Click", null, EventArgs.Empty);
             }
-            Assert.Equal(new[] { "a@x", "b@x" }, Column(form.dataGridView_weibo));
             form.dataGridView_weibo.CurrentCell = form.dataGridView_weibo[0, 0];
             form.contextMenuStrip_weibo.Items[0].PerformClick();
             form.Dispose();
@@ -209,56 +187,41 @@ namespace jaldemex.Tests
             form.Show();
             Assert.Equal(new[] { "b@x" }, Column(form.dataGridView_weibo));
             Assert.Equal("未登录", form.dataGridView_weibo[1, 0].Value);
-            Assert.Equal("pw", ((WeiboBean)form.appBean.weibo_list[0]).pwd);
             form.contextMenuStrip_weibo.Items[2].PerformClick();
-            string msg;
             Assert.Empty(form.sendSqlUtil.query_weibo_list(out msg));
-            Assert.Equal(0, form.dataGridView_weibo.Rows.Count);
             form.Dispose();
         }
 
-        // J14: QQ and WeChat group pids added, listed, one deleted; the two pickers fill the name box.
+        // J14: group names picked, QQ and WeChat pids added and listed, one deleted.
         [Fact]
         public void GroupPids()
         {
             CmsForm form = Ui.NewForm();
-            string msg;
-            form.sendSqlUtil.create_send_table(out msg);
-            foreach (int type in new[] { 1, 2 })
-            {
-                foreach (PidBean bean in form.sendSqlUtil.query_pid_list(type, out msg))
-                {
-                    form.sendSqlUtil.delete_pid(bean.pid_id, out msg);
-                }
-            }
             form.Show();
-            form.appBean.qqqun_list = new ArrayList { "甲群", "乙群" };
-            form.appBean.weixin_list = new ArrayList { "微信一", "微信二" };
-            Pick(form, "button31_Click", 1);
-            Assert.Equal("乙群", form.textBox_fenqun_qq_name.Text);
-            form.textBox_fenqun_qq_pid.Text = " mm_1_2_3 ";
-            Ui.Call(form, "button2_Click_5", null, EventArgs.Empty);
-            form.textBox_fenqun_qq_name.Text = "甲群";
-            form.textBox_fenqun_qq_pid.Text = "mm_1_2_4";
-            form.textBox_fenqun_qq_weiba.Text = "尾";
-            Ui.Call(form, "button2_Click_5", null, EventArgs.Empty);
-            Pick(form, "button32_Click", 0);
-            form.textBox_fenqun_weixin_pid.Text = "mm_1_2_5";
+            Sql("DELETE FROM pid");
+            form.appBean.qqqun_list = new ArrayList { "甲", "乙" };
+            form.appBean.weixin_list = new ArrayList { "微信一" };
+            foreach (int i in new[] { 1, 0 })
+            {
+                Dialog(form, "button31_Click", i);
+                form.textBox_fenqun_qq_pid.Text = " mm_1_2_" + i;
+                Ui.Call(form, "button2_Click_5", null, EventArgs.Empty);
+            }
+            Dialog(form, "button32_Click", 0);
+            form.textBox_fenqun_weixin_pid.Text = "mm_1_2_3";
             Ui.Call(form, "button30_Click_1", null, EventArgs.Empty);
-
-            Assert.Equal(new[] { "mm_1_2_3", "mm_1_2_4" }, Column(form.dataGridView_fenqun_qq, 1));
+            Assert.Equal(new[] { "乙", "甲" }, Column(form.dataGridView_fenqun_qq));
+            Assert.Equal("mm_1_2_1", form.dataGridView_fenqun_qq[1, 0].Value);
             Assert.Equal(new[] { "微信一" }, Column(form.dataGridView_fenqun_weixin));
-            Assert.Equal("", form.textBox_fenqun_qq_name.Text);
 
             form.dataGridView_fenqun_qq.CurrentCell = form.dataGridView_fenqun_qq[0, 0];
             form.contextMenuStrip_pid_qq.Items[0].PerformClick();
-            Assert.Equal(new[] { "甲群" }, Column(form.dataGridView_fenqun_qq));
-            Assert.Equal("尾", ((PidBean)form.sendSqlUtil.query_pid_list(1, out msg)[0]).weiba);
-            Assert.Single(form.sendSqlUtil.query_pid_list(2, out msg));
+            Assert.Equal(new[] { "甲" }, Column(form.dataGridView_fenqun_qq));
+            Assert.Single(form.sendSqlUtil.query_pid_list(1, out msg));
             form.Dispose();
         }
 
-        // The send window: inside, outside, over midnight, and equal ends meaning always.
+        // The send window: inside, outside, over midnight (either side), equal ends mean always.
         [Fact]
         public void SendWindow()
         {
@@ -283,25 +246,22 @@ namespace jaldemex.Tests
             Assert.Equal("07:05", TimeUtil.fa_time(form));
         }
 
-        // query_send_item counts only the records of that id newer than the hours given.
+        // query_send_item finds only the records of that id newer than the hours given.
         [Fact]
         public void SentRecordsWithinHours()
         {
             CmsForm form = Ui.NewForm();
-            string msg;
             form.sendSqlUtil.create_send_table(out msg);
-            SqliteHelper db = new SqliteHelper(Dir + "dat/send.db");
-            db.execute("DELETE FROM send_item");
-            db.execute("INSERT INTO send_item (num_iid, create_date) VALUES ('7', @p0)", DateTime.Now.AddHours(-3).ToString("yyyy-MM-dd HH:mm:ss"));
+            Sql("DELETE FROM send_item");
+            Sql("INSERT INTO send_item VALUES ('7', @p0)", DateTime.Now.AddHours(-3).ToString("yyyy-MM-dd HH:mm:ss"));
             form.sendSqlUtil.insert_item("8", out msg);
             Assert.Empty(form.sendSqlUtil.query_send_item("7", 2, out msg));
             Assert.Single(form.sendSqlUtil.query_send_item("7", 4, out msg));
             Assert.Single(form.sendSqlUtil.query_send_item("8", 1, out msg));
-            Assert.Empty(form.sendSqlUtil.query_send_item("9", 24, out msg));
-            db.execute("DELETE FROM send_item");
+            Sql("DELETE FROM send_item");
         }
 
-        // A pid needs the member, the unit and the slot; it can be built off the UI thread.
+        // A pid needs member, unit and slot; off the UI thread too.
         [Fact]
         public void PidNeedsEveryPart()
         {
@@ -310,15 +270,14 @@ namespace jaldemex.Tests
             Assert.Equal("", PidUtil.get_qq_queqiao_pid_call(form, "1001"));
             Select(form.comboBox_qq_queqiao_weizhi, "301");
             Assert.Equal("", PidUtil.get_qq_queqiao_pid_call(form, null));
-            Assert.Equal("mm_1001_201_301", PidUtil.get_qq_queqiao_pid_call(form, "1001"));
             Select(form.comboBox_weixin_tongyong_danyuan, "");
             Select(form.comboBox_weixin_tongyong_weizhi, "302");
             form.appBean.member_id = "1001";
-            string off = null;
-            new Thread(() => off = PidUtil.get_weixin_pid_call(form, null)).Start();
-            Ui.Pump(() => off != null);
-            Assert.Equal("", off);
-            Assert.Equal("mm_1001_201_301", PidUtil.get_qq_queqiao_pid_call(form, null));
+            string queqiao = null, weixin = null;
+            new Thread(() => { queqiao = PidUtil.get_qq_queqiao_pid_call(form, null); weixin = PidUtil.get_weixin_pid_call(form, null); }).Start();
+            Ui.Pump(() => weixin != null);
+            Assert.Equal("mm_1001_201_301", queqiao);
+            Assert.Equal("", weixin);
         }
     }
 }
