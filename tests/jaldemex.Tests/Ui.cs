@@ -21,6 +21,12 @@ namespace jaldemex.Tests
     {
         public static CmsForm NewForm()
         {
+            // The program's folder ends with a separator, as the code that joins paths to it expects.
+            if (!AppDomain.CurrentDomain.BaseDirectory.EndsWith("/"))
+            {
+                AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AppDomain.CurrentDomain);
+                setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory + "/";
+            }
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             CmsForm form = new CmsForm();
             form.CreateControl();
