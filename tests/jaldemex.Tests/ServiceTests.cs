@@ -14,8 +14,17 @@ using Xunit;
 namespace jaldemex.Tests
 {
     // The services against the stand-in, filled with stubs/server/example.
-    public class ServiceTests
+    public class ServiceTests : IDisposable
     {
+        // updAliPid saves the settings: the settings file is put back after each test.
+        static readonly string Config = AppDomain.CurrentDomain.BaseDirectory + "dat/config.json";
+        readonly string config = File.Exists(Config) ? File.ReadAllText(Config) : null;
+
+        public void Dispose()
+        {
+            if (config == null) File.Delete(Config); else File.WriteAllText(Config, config);
+        }
+
         static StandIn Serve()
         {
             StandIn s = new StandIn();
@@ -87,6 +96,7 @@ namespace jaldemex.Tests
                 Assert.Equal("1001", form.appBean.member_id);
                 form.comboBoxCmPUnit.SelectedIndex = 1;
                 Assert.Equal("slot 3|slot 4", string.Join("|", form.comboBoxCmPPos.Items.Cast<object>()));
+                Assert.Equal("mm_1001_202_303", PidUtil.get_qq_com_pid_call(form, null));
                 form.Dispose();
             }
         }
@@ -104,13 +114,14 @@ namespace jaldemex.Tests
                 form.appBean.user_name = "demo";
                 form.appBean.alimama_request_url_time = 0;
                 form.appBean.taoke_cookie = Login(Constants.alimama_url, "u1");
+                Ui.Call(form, "linkLabelGetPromot_LinkClicked", null, null);
                 Ui.Click(form.button_cms_click_apply);
                 Assert.True(form.appBean.apply_taoke_url_status);
                 Run(CmsUtil.update_cms_list_call, form);
                 JsonData taoke = Posted(s, "posted_taoke.jsonl");
                 Assert.Equal("5002", (string)taoke["items"][1]["num_iid"]);
                 Assert.Equal("a100", (string)taoke["items"][1]["app_id"]);
-                Logged(form, "CMS转链完成：共2个");
+                Logged(form, "CMS转链完成：共2个，成功2个");
 
                 Ui.Call(form, "timer_caiji_Tick", null, EventArgs.Empty);
                 Assert.Equal(2, form.caijiUrlList.Count);
@@ -124,6 +135,7 @@ namespace jaldemex.Tests
                     Assert.Contains("item.htm?id=500", text);
                     Assert.DoesNotContain("<title>", text);
                     form.sendSqlUtil.delete_send_create(item.create_date_str, out msg);
+                    Directory.Delete(form.appBean.follow_path + "\\" + item.create_date_str, true);
                 }
                 form.Dispose();
             }
