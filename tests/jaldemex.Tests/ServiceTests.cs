@@ -13,10 +13,10 @@ using Xunit;
 
 namespace jaldemex.Tests
 {
-    // The services against the stand-in, filled with stubs/server/example.
+    // The services against the stand-in filled with stubs/server/example; the settings file that
+    // updAliPid saves is put back after each test.
     public class ServiceTests : IDisposable
     {
-        // updAliPid saves the settings: the settings file is put back after each test.
         static readonly string Config = AppDomain.CurrentDomain.BaseDirectory + "dat/config.json";
         readonly string config = File.Exists(Config) ? File.ReadAllText(Config) : null;
 
@@ -39,7 +39,6 @@ namespace jaldemex.Tests
             return (string)JsonMapper.ToObject(HttpUtil.post(url + "login", new NameValueCollection { { "user_name", user }, { "pwd", "p1" } }, ""))["cookie"];
         }
 
-        // Waits until the window's log shows the text.
         static void Logged(CmsForm form, string text)
         {
             Ui.Pump(() => form.textBox_log.Text.Contains(text));
