@@ -93,6 +93,13 @@ namespace jaldemex.util
             {
                 string path = form.app_path + "dat\\config.json";
                 JsonData data = JsonMapper.ToObject(File.Exists(path) ? File.ReadAllText(path) : "{}");
+                // The addresses and the sign-in come first: restoring a unit combo fetches its slots.
+                form.appBean.taoke_cookie = text(data, "taoke_cookie", form.appBean.taoke_cookie);
+                form.appBean.member_id = text(data, "member_id", form.appBean.member_id);
+                form.appBean.user_name = text(data, "user_name", form.appBean.user_name);
+                Constants.server_url = text(data, "server_url", Constants.server_url);
+                Constants.alimama_url = text(data, "alimama_url", Constants.alimama_url);
+                Constants.weibo_url = text(data, "weibo_url", Constants.weibo_url);
                 foreach (FieldInfo field in fields(form))
                 {
                     if (!data.ContainsKey(field.Name))
@@ -137,12 +144,6 @@ namespace jaldemex.util
                         }
                     }
                 }
-                form.appBean.taoke_cookie = text(data, "taoke_cookie", form.appBean.taoke_cookie);
-                form.appBean.member_id = text(data, "member_id", form.appBean.member_id);
-                form.appBean.user_name = text(data, "user_name", form.appBean.user_name);
-                Constants.server_url = text(data, "server_url", Constants.server_url);
-                Constants.alimama_url = text(data, "alimama_url", Constants.alimama_url);
-                Constants.weibo_url = text(data, "weibo_url", Constants.weibo_url);
             }
             catch (Exception ex)
             {

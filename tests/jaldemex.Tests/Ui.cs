@@ -15,19 +15,30 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+namespace System.Runtime.CompilerServices
+{
+    internal sealed class ModuleInitializerAttribute : Attribute { }
+}
+
 namespace jaldemex.Tests
 {
     public static class Ui
     {
-        public static CmsForm NewForm()
+        // Runs when the test assembly loads: the program's folder ends with a separator, as the
+        // code that joins paths to it expects, and it is the current folder.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void ProgramFolder()
         {
-            // The program's folder ends with a separator, as the code that joins paths to it expects.
             if (!AppDomain.CurrentDomain.BaseDirectory.EndsWith("/"))
             {
                 AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AppDomain.CurrentDomain);
                 setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory + "/";
             }
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+        }
+
+        public static CmsForm NewForm()
+        {
             CmsForm form = new CmsForm();
             form.CreateControl();
             form.Handle.ToString();
