@@ -7,7 +7,42 @@ namespace jaldemex.util
 {
     public class QQqunUtil
     {
-        public static void sendGroup(CmsForm form, string message) { }
+        public static void sendGroup(CmsForm form, string message)
+        {
+            try
+            {
+                int n = message.IndexOf('\n');
+                string group = (n < 0 ? message : message.Substring(0, n)).Trim();
+                string text = n < 0 ? "" : message.Substring(n + 1);
+                char[] split = { '\r', '\n' };
+                string[] groups = form.textBox_qun_list.Text.Split(split, StringSplitOptions.RemoveEmptyEntries);
+                if (groups.Length > 0 && Array.IndexOf(groups, group) < 0)
+                {
+                    LogUtil.log_call(form, "非监控群消息，不加入：" + group);
+                    return;
+                }
+                foreach (string word in form.textBox_qun_guolv.Text.Split(split, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (text.Contains(word))
+                    {
+                        LogUtil.log_call(form, "含过滤词“" + word + "”，不加入：" + group);
+                        return;
+                    }
+                }
+                string num_iid = UrlUtil.parseContent(form, text, null, false, false, 0).num_iid;
+                string msg;
+                if (num_iid != "" && form.sendSqlUtil.query_send(num_iid, "qq", out msg).Count > 0)
+                {
+                    LogUtil.log_call(form, "商品已在发送队列，不重复加入：" + num_iid);
+                    return;
+                }
+                QunfaUtil.queue(form, text, group, "qq", num_iid);
+            }
+            catch (Exception ex)
+            {
+                LogUtil.log_call(form, "群消息处理出错：" + ex.Message);
+            }
+        }
         public static void call_qq(CmsForm form) { }
     }
 }
