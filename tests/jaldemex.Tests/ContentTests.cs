@@ -17,19 +17,16 @@ namespace jaldemex.Tests
 {
     public class ContentTests
     {
-        // Delivers a host program's text one char per message, then the code, as the helpers do.
+        // Delivers text one char per message, then the code, as the helpers do.
         class Host : CmsForm
         {
             public void Send(int msg, string text, int code)
             {
-                Message m;
-                foreach (char ch in text)
+                foreach (char ch in text + "\0")
                 {
-                    m = Message.Create(Handle, msg, (IntPtr)ch, IntPtr.Zero);
+                    Message m = Message.Create(Handle, msg, (IntPtr)ch, (IntPtr)(ch == 0 ? code : 0));
                     DefWndProc(ref m);
                 }
-                m = Message.Create(Handle, msg, IntPtr.Zero, (IntPtr)code);
-                DefWndProc(ref m);
             }
         }
 
@@ -57,7 +54,7 @@ namespace jaldemex.Tests
         {
             StandIn s = new StandIn();
             s.Write("alimama_accounts.json", "[{\"user_name\":\"u1\",\"pwd\":\"p1\",\"member_id\":\"1001\"}]");
-            s.Write("weibo_accounts.json", "[{\"user_name\":\"w1\",\"pwd\":\"p1\"}]");
+            s.Write("weibo_accounts.json", "[{\"user_name\":\"u1\",\"pwd\":\"p1\"}]");
             s.Write("sites.json", "[{\"member_id\":\"1001\",\"id\":\"201\",\"adzones\":[{\"id\":\"301\"},{\"id\":\"302\"}]}]");
             s.Write("products.json", "[{\"num_iid\":\"5001\",\"title\":\"保温杯\",\"price\":19.9,\"tkRate\":20.5,\"coupon\":{\"content\":\"10元券\"}}]");
             return s;
@@ -65,34 +62,24 @@ namespace jaldemex.Tests
 
         static string Login(string service)
         {
-            NameValueCollection account = new NameValueCollection { { "user_name", service == Constants.weibo_url ? "w1" : "u1" }, { "pwd", "p1" } };
-            byte[] answer = new WebClient().UploadValues(service + "login", account);
+            byte[] answer = new WebClient().UploadValues(service + "login", new NameValueCollection { { "user_name", "u1" }, { "pwd", "p1" } });
             return (string)JsonMapper.ToObject(Encoding.UTF8.GetString(answer))["cookie"];
         }
 
-        // Signs in to the affiliate stand-in and sets every slot combo to unit 201 / slot <slot>.
+        // Signs in to the affiliate stand-in; the QQ, WeChat and microblog pids: mm_1001_201_<slot>.
         static void SignIn(CmsForm form, string slot)
         {
             form.appBean.taoke_cookie = Login(Constants.alimama_url);
             form.appBean.member_id = "1001";
-            foreach (ComboBox[] c in new[] { new[] { form.comboBoxCmPUnit, form.comboBoxCmPPos }, new[] { form.comboBox_qq_queqiao_danyuan, form.comboBox_qq_queqiao_weizhi },
-                new[] { form.comboBox_weixin_tongyong_danyuan, form.comboBox_weixin_tongyong_weizhi }, new[] { form.comboBox_weibo_tongyong_danyuan, form.comboBox_weibo_tongyong_weizhi } })
+            ComboBox[] boxes = { form.comboBoxCmPUnit, form.comboBoxCmPPos, form.comboBox_weixin_tongyong_danyuan, form.comboBox_weixin_tongyong_weizhi,
+                form.comboBox_weibo_tongyong_danyuan, form.comboBox_weibo_tongyong_weizhi };
+            for (int i = 0; i < boxes.Length; i++)
             {
-                for (int i = 0; i < 2; i++)
-                {
-                    SelectedItem item = new SelectedItem();
-                    item.setId(i == 0 ? "201" : slot);
-                    c[i].Items.Clear();
-                    c[i].Items.Add(item);
-                    c[i].SelectedIndex = 0;
-                }
+                SelectedItem item = new SelectedItem();
+                item.setId(i % 2 == 0 ? "201" : slot);
+                boxes[i].Items.Add(item);
+                boxes[i].SelectedItem = item;
             }
-        }
-
-        static void Licence(CmsForm form)
-        {
-            form.appBean.qunfa = "1";
-            form.appBean.qunfa_date = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd");
         }
 
         static void Queue(CmsForm form, string cds, string html)
@@ -124,75 +111,69 @@ namespace jaldemex.Tests
         [Fact]
         public void FollowButtonFillsQueue()
         {
-            using (StandIn s = Services())
-            {
-                s.Write("gengfa.json", "[{\"create_date_str\":\"20261216093000000\",\"num_iid\":\"5001\",\"from\":\"demo\",\"content\":\"<p>a</p>\"}]");
-                s.Write("gengfa_top.json", "[{\"create_date_str\":\"20261215120000000\",\"num_iid\":\"5002\",\"from\":\"demo\",\"content\":\"<p>b</p>\"}]");
-                CmsForm form = Form<CmsForm>();
-                Licence(form);
-                form.checkBox_qunfa_top.Checked = true;
-                Ui.Click(form.buttonFollowSndStart);
-                Ui.Pump(() => form.dataGridViewFollowSnd.Rows.Count >= 2);
-                Ui.Click(form.buttonFollowSndStart);
-                Assert.Equal(2, form.dataGridViewFollowSnd.Rows.Count);
-                Assert.Equal("20261215120000000 20261216093000000", string.Join(" ", new[] { form.dataGridViewFollowSnd[0, 0].Value, form.dataGridViewFollowSnd[0, 1].Value }.OrderBy(v => v)));
-                foreach (string dir in Directory.GetDirectories(form.app_path + "dat", "follow*")) Directory.Delete(dir, true);
-                form.Dispose();
-            }
+            using StandIn s = Services();
+            s.Write("gengfa.json", "[{\"create_date_str\":\"20261216093000000\",\"num_iid\":\"5001\",\"from\":\"demo\",\"content\":\"<p>a</p>\"}]");
+            s.Write("gengfa_top.json", "[{\"create_date_str\":\"20261215120000000\",\"num_iid\":\"5002\",\"from\":\"demo\",\"content\":\"<p>b</p>\"}]");
+            CmsForm form = Form<CmsForm>();
+            form.appBean.qunfa = "1";
+            form.checkBox_qunfa_top.Checked = true;
+            Ui.Click(form.buttonFollowSndStart);
+            Ui.Pump(() => form.dataGridViewFollowSnd.Rows.Count >= 2);
+            Ui.Click(form.buttonFollowSndStart);
+            var dates = form.dataGridViewFollowSnd.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).OrderBy(v => v);
+            Assert.Equal(new object[] { "20261215120000000", "20261216093000000" }, dates);
+            foreach (string dir in Directory.GetDirectories(form.app_path + "dat", "follow*")) Directory.Delete(dir, true);
+            form.Dispose();
         }
 
-        // J9: the timed send posts the first item to the microblog with its template filled and
-        // records it; the same product queued again is skipped within the hours.
+        // J9: the first item goes to the microblog, filled and recorded; its twin is skipped.
         [Fact]
         public void TimedSendPostsThenSkipsWithinHours()
         {
-            using (StandIn s = Services())
+            using StandIn s = Services();
+            CmsForm form = Form<CmsForm>();
+            SignIn(form, "301");
+            form.appBean.qunfa = "1";
+            string msg;
+            form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "u1", status = 1, cookie = Login(Constants.weibo_url) }, out msg);
+            FollowUtil.load_weibo_call(form);
+            form.checkBox_qunfa_qq_boolean.Checked = form.checkBox_qunfa_weixin_boolean.Checked = false;
+            form.checkBox_qunfa_weibo_boolean.Checked = form.checkBox_qunfa_pid.Checked = true;
+            form.textBox_qun_del.Text = "删掉";
+            form.textBox_weibo_template.Text = "{文案} {价格} {推广链接}";
+            form.textBox_qunfa_times.Text = "1";
+            form.textBox_qunfa_times_jiange.Text = "1";
+            string html = "<p>保温杯删掉 https://item.example/item.htm?id=5001</p><img src=\"a.png\">";
+            Queue(form, "20260101000000001", html);
+            File.WriteAllBytes(form.appBean.follow_path + "\\20260101000000001\\a.png", new byte[] { 1, 2, 3 });
+            Queue(form, "20260101000000002", html);
+
+            KeepConfig(form, () =>
             {
-                CmsForm form = Form<CmsForm>();
-                SignIn(form, "301");
-                Licence(form);
-                string msg;
-                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w1", status = 1, cookie = Login(Constants.weibo_url) }, out msg);
-                FollowUtil.load_weibo_call(form);
-                form.checkBox_qunfa_qq_boolean.Checked = form.checkBox_qunfa_weixin_boolean.Checked = false;
-                form.checkBox_qunfa_weibo_boolean.Checked = form.checkBox_qunfa_pid.Checked = true;
-                form.textBox_qun_del.Text = "删掉";
-                form.textBox_weibo_template.Text = "{文案} {价格} {推广链接}";
-                form.textBox_qunfa_times.Text = "1";
-                form.textBox_qunfa_times_jiange.Text = "1";
-                string html = "<p>保温杯删掉 https://item.example/item.htm?id=5001</p><img src=\"a.png\">";
-                Queue(form, "20260101000000001", html);
-                File.WriteAllBytes(form.appBean.follow_path + "\\20260101000000001\\a.png", new byte[] { 1, 2, 3 });
-                Queue(form, "20260101000000002", html);
+                Ui.Click(form.button_qunfa_start);
+                Ui.Pump(() => form.dataGridViewFollowSnd.Rows.Count == 0, 20);
+                Ui.Click(form.button_qunfa_start);
+            });
 
-                KeepConfig(form, () =>
-                {
-                    Ui.Click(form.button_qunfa_start);
-                    Ui.Pump(() => form.dataGridViewFollowSnd.Rows.Count == 0, 20);
-                    Ui.Click(form.button_qunfa_start);
-                });
-
-                string[] posts = s.Read("weibo_posts.jsonl").Trim().Split('\n');
-                Assert.Single(posts);
-                JsonData post = JsonMapper.ToObject(posts[0]);
-                Assert.StartsWith("保温杯 https://item.example/item.htm?id=5001 19.9 http://", (string)post["text"]);
-                Assert.Contains("click?pid=mm_1001_201_301&id=5001", (string)post["text"]);
-                Assert.Equal(3, (int)post["pic_len"]);
-                Assert.Equal(1, Sent(form, "5001"));
-                Assert.Contains("1次,已经发送者，不重复发送", form.textBox_log.Text);
-                Assert.Empty(form.sendSqlUtil.query_send_list(out msg));
-                Assert.Empty(Directory.GetDirectories(form.appBean.follow_path));
-                form.Dispose();
-            }
+            string[] posts = s.Read("weibo_posts.jsonl").Trim().Split('\n');
+            Assert.Single(posts);
+            JsonData post = JsonMapper.ToObject(posts[0]);
+            Assert.StartsWith("保温杯 https://item.example/item.htm?id=5001 19.9 http://", (string)post["text"]);
+            Assert.Contains("click?pid=mm_1001_201_301&id=5001", (string)post["text"]);
+            Assert.Equal(3, (int)post["pic_len"]);
+            Assert.Equal(1, Sent(form, "5001"));
+            Assert.Contains("1次,已经发送者，不重复发送", form.textBox_log.Text);
+            Assert.Empty(form.sendSqlUtil.query_send_list(out msg));
+            Assert.Empty(Directory.GetDirectories(form.appBean.follow_path));
+            form.Dispose();
         }
 
-        // J10: the manual send queues the editor's HTML and sends it at once; reading the editor
-        // for the manual queue fails here (no browser engine) and is logged.
+        // J10: the manual send queues and sends; the manual queue cannot read the editor here (no engine).
         [Fact]
         public void ManualSendQueuesAndSends()
         {
             CmsForm form = Form<CmsForm>();
-            Licence(form);
+            form.appBean.qunfa = "1";
             form.checkBox_qunfa_qq_boolean.Checked = form.checkBox_qunfa_weixin_boolean.Checked = form.checkBox_qunfa_weibo_boolean.Checked = false;
             QunfaUtil.qunfa_shoudong_fasong_call(form, "<p>好物 https://item.example/item.htm?id=7001</p>");
             Assert.Equal("手动", form.dataGridViewFollowSnd[1, 0].Value);
@@ -205,28 +186,25 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J15: convert-and-copy and convert-to-token-and-copy put the user's link / token on the
-        // clipboard.
+        // J15: the user's link / token lands on the clipboard.
         [Fact]
         public void ToolsConvertAndCopy()
         {
-            using (StandIn s = Services())
-            {
-                CmsForm form = Form<CmsForm>();
-                Licence(form);
-                SignIn(form, "302");
-                form.appBean.qq_template = "{标题} {推广链接}";
-                string html = "<p>杯子 https://item.example/item.htm?id=5001</p>";
-                Ui.Call(form, "zhuanhua_copy_Click_call", new object[] { new object[] { form, html } });
-                Assert.StartsWith("保温杯 http://", Clipboard());
-                Assert.EndsWith("click?pid=mm_1001_201_302&id=5001", Clipboard());
+            using StandIn s = Services();
+            CmsForm form = Form<CmsForm>();
+            form.appBean.qunfa = "1";
+            SignIn(form, "302");
+            form.appBean.qq_template = "{标题} {推广链接}";
+            string html = "<p>杯子 https://item.example/item.htm?id=5001</p>";
+            Ui.Call(form, "zhuanhua_copy_Click_call", new object[] { new object[] { form, html } });
+            Assert.StartsWith("保温杯 http://", Clipboard());
+            Assert.EndsWith("click?pid=mm_1001_201_302&id=5001", Clipboard());
 
-                ToolsUtil.zhuanhua_copy_Click_kouling_call(form, html);
-                JsonData token = JsonMapper.ToObject(s.Read("koulings.jsonl").Trim());
-                Assert.Equal("杯子 " + token["kouling"], Clipboard());
-                Assert.EndsWith("click?pid=mm_1001_201_302&id=5001", (string)token["url"]);
-                form.Dispose();
-            }
+            ToolsUtil.zhuanhua_copy_Click_kouling_call(form, html);
+            JsonData token = JsonMapper.ToObject(s.Read("koulings.jsonl").Trim());
+            Assert.Equal("杯子 " + token["kouling"], Clipboard());
+            Assert.EndsWith("click?pid=mm_1001_201_302&id=5001", (string)token["url"]);
+            form.Dispose();
         }
 
         static string Clipboard()
@@ -239,39 +217,35 @@ namespace jaldemex.Tests
             return text;
         }
 
-        // Messages 1125, 1135 and 1126 through DefWndProc: the affiliate cookie is stored and
-        // confirmed, the microblog account signed in, the group message queued.
+        // Messages 1125, 1135, 1126: cookie stored and confirmed, account signed in, group message queued.
         [Fact]
         public void HostMessages()
         {
-            using (StandIn s = Services())
-            {
-                Host form = Form<Host>();
-                string cookie = Login(Constants.alimama_url);
-                KeepConfig(form, () => form.Send(1125, cookie, 1));
-                Assert.Equal(cookie, form.appBean.taoke_cookie);
-                Assert.True(form.appBean.alimama_login_status);
+            using StandIn s = Services();
+            Host form = Form<Host>();
+            string cookie = Login(Constants.alimama_url);
+            KeepConfig(form, () => form.Send(1125, cookie, 1));
+            Assert.Equal(cookie, form.appBean.taoke_cookie);
+            Assert.True(form.appBean.alimama_login_status);
 
-                string msg;
-                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w1", pwd = "p1" }, out msg);
-                FollowUtil.load_weibo_call(form);
-                form.dataGridView_weibo.CurrentCell = form.dataGridView_weibo[0, 0];
-                Ui.Call(form, "method_weibo_login", null, EventArgs.Empty);
-                form.Send(1135, "sid=w", 1);
-                WeiboBean bean = (WeiboBean)form.sendSqlUtil.query_weibo_list(out msg)[0];
-                Assert.Equal("sid=w", bean.cookie);
-                Assert.Equal("已登录", form.dataGridView_weibo[1, 0].Value);
+            string msg;
+            form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w1", pwd = "p1" }, out msg);
+            FollowUtil.load_weibo_call(form);
+            form.dataGridView_weibo.CurrentCell = form.dataGridView_weibo[0, 0];
+            Ui.Call(form, "method_weibo_login", null, EventArgs.Empty);
+            form.Send(1135, "sid=w", 1);
+            WeiboBean bean = (WeiboBean)form.sendSqlUtil.query_weibo_list(out msg)[0];
+            Assert.Equal("sid=w", bean.cookie);
+            Assert.Equal("已登录", form.dataGridView_weibo[1, 0].Value);
 
-                form.Send(1126, "群A\n好物 https://item.example/item.htm?id=5001", 1);
-                Assert.Single(form.sendSqlUtil.query_send("5001", "qq", out msg));
-                Assert.Equal("群A", form.dataGridViewFollowSnd[1, 0].Value);
-                Clean(form);
-                form.Dispose();
-            }
+            form.Send(1126, "群A\n好物 https://item.example/item.htm?id=5001", 1);
+            Assert.Single(form.sendSqlUtil.query_send("5001", "qq", out msg));
+            Assert.Equal("群A", form.dataGridViewFollowSnd[1, 0].Value);
+            Clean(form);
+            form.Dispose();
         }
 
-        // parseContent: links (not images), the first product id, status 2 for a filtered link
-        // word, status 4 for a product sent within the hours.
+        // parseContent: links (not images), first product id, status 2 (filtered link), 4 (sent within the hours).
         [Fact]
         public void ParseContentRules()
         {
@@ -294,24 +268,21 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // template_qq: with a pid the tags take the converted product; without one, the item's
-        // own link; an empty template gives the text.
+        // template_qq: converted product with a pid, own link without; empty template gives the text.
         [Fact]
         public void TemplateWithAndWithoutPid()
         {
-            using (StandIn s = Services())
-            {
-                CmsForm form = Form<CmsForm>();
-                SignIn(form, "301");
-                ContentItem item = UrlUtil.parseContent(form, "杯 https://item.example/item.htm?id=5001", null, true, false, 0);
-                string template = "{文案}|{标题}|{价格}|{佣金比例}|{优惠券}|{商品ID}|{推广链接}";
-                string text = UrlUtil.template_qq(form, item, "mm_1001_201_301", true, template);
-                Assert.StartsWith("杯 https://item.example/item.htm?id=5001|保温杯|19.9|20.5|10元券|5001|http://127.0.0.1:", text);
-                Assert.Equal(text, item.content_weixin);
-                Assert.Equal("杯 https://item.example/item.htm?id=5001|||||5001|https://item.example/item.htm?id=5001", UrlUtil.template_qq(form, item, "", true, template));
-                Assert.Equal(item.text, UrlUtil.template_qq(form, item, "mm_1001_201_301", true, ""));
-                form.Dispose();
-            }
+            using StandIn s = Services();
+            CmsForm form = Form<CmsForm>();
+            SignIn(form, "301");
+            ContentItem item = UrlUtil.parseContent(form, "杯 https://item.example/item.htm?id=5001", null, true, false, 0);
+            string template = "{文案}|{标题}|{价格}|{佣金比例}|{优惠券}|{商品ID}|{推广链接}";
+            string text = UrlUtil.template_qq(form, item, "mm_1001_201_301", true, template);
+            Assert.StartsWith("杯 https://item.example/item.htm?id=5001|保温杯|19.9|20.5|10元券|5001|http://127.0.0.1:", text);
+            Assert.Equal(text, item.content_weixin);
+            Assert.Equal("杯 https://item.example/item.htm?id=5001|||||5001|https://item.example/item.htm?id=5001", UrlUtil.template_qq(form, item, "", true, template));
+            Assert.Equal(item.text, UrlUtil.template_qq(form, item, "mm_1001_201_301", true, ""));
+            form.Dispose();
         }
 
         // sendGroup: only listed groups, no filter words, one queue entry per product.
