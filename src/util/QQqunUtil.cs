@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Text;
 using jaldemex.entity;
 
@@ -43,6 +44,28 @@ namespace jaldemex.util
                 LogUtil.log_call(form, "群消息处理出错：" + ex.Message);
             }
         }
-        public static void call_qq(CmsForm form) { }
+
+        /// <summary>
+        /// Runs the group monitor for the groups of textBox_qun_list until it ends; each group
+        /// message comes back through message 1126 to sendGroup.
+        /// </summary>
+        public static void call_qq(CmsForm form)
+        {
+            try
+            {
+                StringBuilder args = new StringBuilder(form.Handle + " 1126");
+                foreach (string group in form.textBox_qun_list.Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    args.Append(" \"" + group.Trim() + "\"");
+                }
+                LogUtil.log_call(form, "QQ群监控已启动");
+                Process.Start(form.app_path + "plugin\\qq_jiankong.exe", args.ToString()).WaitForExit();
+                LogUtil.log_call(form, "QQ群监控已结束");
+            }
+            catch (Exception ex)
+            {
+                LogUtil.log_call(form, "QQ群监控出错：" + ex.Message);
+            }
+        }
     }
 }

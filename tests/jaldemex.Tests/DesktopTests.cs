@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using jaldemex.util;
 using Xunit;
 
@@ -52,6 +53,52 @@ namespace jaldemex.Tests
                 other.WaitForExit();
                 Directory.Delete(dir, true);
             }
+        }
+    
+        // J7: the group monitor's messages come back through message 1126; only the watched
+        // group's message lands in the queue.
+        [Fact]
+        public void MonitorMessagesReachTheQueue()
+        {
+            CmsForm form = Ui.NewForm();
+            string msg;
+            form.sendSqlUtil.create_send_table(out msg);
+            Ui.Call(form, "buttonFwSndDelAll_Click", null, EventArgs.Empty);
+            File.WriteAllText(form.app_path + "plugin/qq_messages.txt",
+                "群甲\n好物 https://item.example/item.htm?id=7001\n----\n群乙\n别的 https://item.example/item.htm?id=7002\n");
+            form.textBox_qun_list.Text = "群甲";
+            Thread monitor = new Thread(() => QQqunUtil.call_qq(form));
+            monitor.Start();
+            Ui.Pump(() => !monitor.IsAlive && form.dataGridViewFollowSnd.Rows.Count > 0, 30);
+            Ui.Pump(() => false, 1);
+            Assert.Equal(1, form.dataGridViewFollowSnd.Rows.Count);
+            Assert.Equal("群甲", form.dataGridViewFollowSnd[1, 0].Value);
+            Assert.Single(form.sendSqlUtil.query_send("7001", "qq", out msg));
+            Ui.Call(form, "buttonFwSndDelAll_Click", null, EventArgs.Empty);
+            form.Dispose();
+        }
+
+        // J5: the sign-in helper signs in to the platform's stand-in and its cookie, sent back
+        // through message 1125, is stored and confirmed.
+        [Fact]
+        public void SignInHelperCookieIsStored()
+        {
+            string config = AppDomain.CurrentDomain.BaseDirectory + "dat/config.json";
+            string saved = File.ReadAllText(config);
+            using (StandIn standIn = new StandIn())
+            {
+                standIn.Write("alimama_accounts.json", "[{\"user_name\":\"u1\",\"pwd\":\"p1\",\"member_id\":\"1001\"}]");
+                CmsForm form = Ui.NewForm();
+                File.WriteAllText(form.app_path + "plugin/alimama_account.txt", "u1 p1\n");
+                ConfigUtil.save_config(form);
+                Ui.Click(form.buttonLoginAlimama2);
+                Ui.Pump(() => form.appBean.alimama_login_status, 30);
+                Assert.True(form.appBean.alimama_login_status);
+                Assert.StartsWith("sid=", form.appBean.taoke_cookie);
+                Assert.Contains(form.appBean.taoke_cookie, standIn.Read("sessions.json"));
+                form.Dispose();
+            }
+            File.WriteAllText(config, saved);
         }
     }
 }
