@@ -283,7 +283,6 @@ namespace jaldemex
             this.button_qunfa_weixin_huoqu.Click += new EventHandler(this.button_qunfa_weixin_huoqu_Click);
             this.radioButton_fasong_weixin_fashi_qiantai = add(p, new RadioButton(), 105, 392, 90, 22, "前台发送");
             this.radioButton_fasong_weixin_fashi_qiantai.Checked = true;
-            this.radioButton_fasong_weixin_fashi_qiantai.CheckedChanged += new EventHandler(this.radioButton_fasong_weixin_fashi_qiantai_CheckedChanged);
             this.radioButton_fasong_weixin_fashi_houtai = add(p, new RadioButton(), 200, 392, 90, 22, "后台发送");
             this.radioButton_fasong_weixin_fashi_houtai.CheckedChanged += new EventHandler(this.radioButton_fasong_weixin_fashi_houtai_CheckedChanged);
 
