@@ -151,7 +151,8 @@ namespace jaldemex.Tests
             KeepConfig(form, () =>
             {
                 Ui.Click(form.button_qunfa_start);
-                Ui.Pump(() => form.dataGridViewFollowSnd.Rows.Count == 0, 20);
+                // The item is gone from the grid before its folder: stop only when both are gone.
+                Ui.Pump(() => form.dataGridViewFollowSnd.Rows.Count == 0 && Directory.GetDirectories(form.appBean.follow_path).Length == 0, 20);
                 Ui.Click(form.button_qunfa_start);
             });
 
