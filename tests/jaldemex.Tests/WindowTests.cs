@@ -55,14 +55,13 @@ namespace jaldemex.Tests
             form.Show();
             Point corner = form.PointToScreen(new Point(form.Width - 2, form.Height - 2));
             Point inside = form.PointToScreen(new Point(200, 200));
-            Message m = Message.Create(form.Handle, 0x84, System.IntPtr.Zero, (System.IntPtr)((corner.Y << 16) | corner.X));
-            Ui.Call(form, "WndProc", m);
-            var hit = typeof(CmsForm).GetMethod("WmNcHitTest", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            object[] args = { m };
-            hit.Invoke(form, args);
+            // The window procedure hands the hit-test message to WmNcHitTest.
+            var wndProc = typeof(CmsForm).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            object[] args = { Message.Create(form.Handle, 0x84, System.IntPtr.Zero, (System.IntPtr)((corner.Y << 16) | corner.X)) };
+            wndProc.Invoke(form, args);
             Assert.Equal(17, ((Message)args[0]).Result.ToInt32());
             args[0] = Message.Create(form.Handle, 0x84, System.IntPtr.Zero, (System.IntPtr)((inside.Y << 16) | inside.X));
-            hit.Invoke(form, args);
+            wndProc.Invoke(form, args);
             Assert.Equal(1, ((Message)args[0]).Result.ToInt32());
             form.Dispose();
         }
