@@ -75,8 +75,7 @@ namespace jaldemex
 
         private static Button tag(Control parent, int index, string text, EventHandler click)
         {
-            Button button = add(parent, new Button(), parent.Controls.Count > 0 ? 5 + (index % 3) * 96 : 5, 0, 92, 25, text);
-            button.Location = new Point(5 + (index % 3) * 96, 315 + (index / 3) * 29);
+            Button button = add(parent, new Button(), 5 + (index % 3) * 96, 315 + (index / 3) * 29, 92, 25, text);
             button.Click += click;
             return button;
         }
@@ -339,11 +338,12 @@ namespace jaldemex
             this.dataGridView_fenqun_weixin = grid(p, 620, 312, 340, 110, "微信群", "推广位", "尾巴");
             this.dataGridView_fenqun_weixin.ContextMenuStrip = this.contextMenuStrip_pid_weixin;
 
-            // Template page: a box and its tag buttons for each platform.
+            // Template page: a box and its tag buttons for each platform, the default-template link
+            // below the last row of buttons (five rows on the microblog panel).
             p = this.tabPage16;
-            Panel qq = add(p, new Panel(), 0, 0, 300, 470);
-            Panel weixin = add(p, new Panel(), 300, 0, 300, 470);
-            Panel weibo = add(p, new Panel(), 600, 0, 300, 470);
+            Panel qq = add(p, new Panel(), 0, 0, 300, 485);
+            Panel weixin = add(p, new Panel(), 300, 0, 300, 485);
+            Panel weibo = add(p, new Panel(), 600, 0, 300, 485);
             this.textBox_qq_template = add(qq, new TextBox(), 5, 5, 285, 300);
             this.textBox_weixin_template = add(weixin, new TextBox(), 5, 5, 285, 300);
             this.textBox_weibo_template = add(weibo, new TextBox(), 5, 5, 285, 300);
@@ -375,11 +375,11 @@ namespace jaldemex
             {
                 tag(weibo, i, weiboTexts[i], weiboTags[i]);
             }
-            this.linkLabel4 = add(qq, new LinkLabel(), 5, 435, 120, 20, "默认模板");
+            this.linkLabel4 = add(qq, new LinkLabel(), 5, 460, 120, 20, "默认模板");
             this.linkLabel4.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel4_LinkClicked);
-            this.linkLabel5 = add(weixin, new LinkLabel(), 5, 435, 120, 20, "默认模板");
+            this.linkLabel5 = add(weixin, new LinkLabel(), 5, 460, 120, 20, "默认模板");
             this.linkLabel5.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel5_LinkClicked);
-            this.linkLabel7 = add(weibo, new LinkLabel(), 5, 435, 120, 20, "默认模板");
+            this.linkLabel7 = add(weibo, new LinkLabel(), 5, 460, 120, 20, "默认模板");
             this.linkLabel7.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel7_LinkClicked);
             Button button23 = add(p, new Button(), 905, 5, 80, 28, "保存模板");
             button23.Click += new EventHandler(this.button23_Click);

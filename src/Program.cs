@@ -1,3 +1,6 @@
+/*
+ * Starts the program: shows the main window, runs its start-up and its message loop.
+ */
 using System;
 using System.Windows.Forms;
 

@@ -1,3 +1,6 @@
+/*
+ * Shows the text of one queued item.
+ */
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,3 +1,6 @@
+/*
+ * Lets the user pick one of the QQ groups; the name goes into the QQ group pid field.
+ */
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,3 +1,6 @@
+/*
+ * Lets the user pick one of the WeChat windows; the name goes into the WeChat group pid field.
+ */
 namespace jaldemex
 {
     public class ShowWeixinForm : BaseForm

@@ -1,3 +1,6 @@
+/*
+ * Delegates through which worker threads call back into the window.
+ */
 namespace jaldemex.global
 {
     public delegate void GDelegate83(int code, bool value);

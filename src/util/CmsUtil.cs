@@ -54,10 +54,16 @@ namespace jaldemex.util
         private static void caiji(CmsForm form, string url)
         {
             string msg;
-            if (form.sendSqlUtil.query_send(url, "caiji", out msg).Count > 0) return;
+            if (form.sendSqlUtil.query_send(url, "caiji", out msg).Count > 0)
+            {
+                return;
+            }
             string html = HttpUtil.get(url, "");
             string content = StringUtil.subString(html, 0, "<body>", "</body>");
-            if (content == "") content = html;
+            if (content == "")
+            {
+                content = html;
+            }
             SendItem item = new SendItem();
             item.num_iid = url;
             item.from = url;
@@ -128,7 +134,10 @@ namespace jaldemex.util
         public static void comboBoxBrdgPUnit_SelectedIndexChanged(CmsForm form, int code)
         {
             SelectedItem unit = combo(form, code, true).SelectedItem as SelectedItem;
-            if (unit == null) return;
+            if (unit == null)
+            {
+                return;
+            }
             try
             {
                 fill_combo(combo(form, code, false), JsonMapper.ToObject(HttpUtil.get(Constants.alimama_url + "adzone/list?site_id=" + HttpUtility.UrlEncode(unit.getId() + ""), form.appBean.taoke_cookie)));
@@ -159,10 +168,16 @@ namespace jaldemex.util
                 SelectedItem item = new SelectedItem();
                 item.setId(list[i]["id"].ToString());
                 item.setLabel(list[i]["name"].ToString());
-                if (old != null && Equals(old.getId() + "", item.getId())) index = i;
+                if (old != null && Equals(old.getId() + "", item.getId()))
+                {
+                    index = i;
+                }
                 box.Items.Add(item);
             }
-            if (list.Count > 0) box.SelectedIndex = index;
+            if (list.Count > 0)
+            {
+                box.SelectedIndex = index;
+            }
         }
     }
 }

@@ -1,3 +1,8 @@
+/*
+ * Saves the window's settings (the slot and group-send pages, the templates, the sign-in and
+ * the three service addresses) to dat/config.json and reads them back; puts in the default
+ * templates and word lists, and takes the send times from their combos.
+ */
 using System;
 using System.Collections;
 using System.Collections.Generic;

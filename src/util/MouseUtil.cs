@@ -1,3 +1,6 @@
+/*
+ * Pastes the clipboard into the focused window.
+ */
 using System.Windows.Forms;
 
 namespace jaldemex.util

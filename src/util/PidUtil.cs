@@ -1,8 +1,9 @@
+/*
+ * Builds the promotion pids mm_<member>_<unit>_<slot> from the unit and slot combos of the
+ * promotion-slot page.
+ */
 using System;
-using System.Collections;
-using System.Text;
 using System.Windows.Forms;
-using jaldemex.entity;
 
 namespace jaldemex.util
 {

@@ -1,3 +1,6 @@
+/*
+ * Lists the titles of the desktop's windows of one class.
+ */
 using System.Collections;
 
 namespace jaldemex.util

@@ -1,6 +1,12 @@
+/*
+ * Runs the QQ group monitor for the watched groups and puts each group message it hands back
+ * into the send queue, unless the group is not watched, a filter word is in it or its product is
+ * already queued.
+ */
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Linq;
 using System.Text;
 using jaldemex.entity;
 
@@ -16,7 +22,7 @@ namespace jaldemex.util
                 string group = (n < 0 ? message : message.Substring(0, n)).Trim();
                 string text = n < 0 ? "" : message.Substring(n + 1);
                 char[] split = { '\r', '\n' };
-                string[] groups = form.textBox_qun_list.Text.Split(split, StringSplitOptions.RemoveEmptyEntries);
+                string[] groups = qun_list(form);
                 if (groups.Length > 0 && Array.IndexOf(groups, group) < 0)
                 {
                     LogUtil.log_call(form, "非监控群消息，不加入：" + group);
@@ -45,6 +51,13 @@ namespace jaldemex.util
             }
         }
 
+        /// <summary>The watched groups: the trimmed lines of textBox_qun_list.</summary>
+        private static string[] qun_list(CmsForm form)
+        {
+            return form.textBox_qun_list.Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(line => line.Trim()).Where(line => line != "").ToArray();
+        }
+
         /// <summary>
         /// Runs the group monitor for the groups of textBox_qun_list until it ends; each group
         /// message comes back through message 1126 to sendGroup.
@@ -54,9 +67,9 @@ namespace jaldemex.util
             try
             {
                 StringBuilder args = new StringBuilder(form.Handle + " 1126");
-                foreach (string group in form.textBox_qun_list.Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string group in qun_list(form))
                 {
-                    args.Append(" \"" + group.Trim() + "\"");
+                    args.Append(" \"" + group + "\"");
                 }
                 LogUtil.log_call(form, "QQ群监控已启动");
                 Process.Start(form.app_path + "plugin\\qq_jiankong.exe", args.ToString()).WaitForExit();

@@ -1,3 +1,7 @@
+/*
+ * Splits a message parameter into its low and high words; names the mouse actions on the drawn
+ * title-bar buttons.
+ */
 namespace jaldemex.util
 {
     public class RenderHelper

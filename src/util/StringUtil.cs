@@ -1,3 +1,6 @@
+/*
+ * Cuts a piece of text out between two markers.
+ */
 namespace jaldemex.util
 {
     public class StringUtil

@@ -46,7 +46,10 @@ namespace jaldemex.util
         {
             foreach (SystemButton button in SystemButtonArray)
             {
-                if (button.LocationRect.IsEmpty) continue;
+                if (button.LocationRect.IsEmpty)
+                {
+                    continue;
+                }
                 Image img = button.State == 2 ? button.PressedImg : button.State == 1 ? button.HighLightImg : button.NormalImg;
                 g.DrawImage(img, button.LocationRect);
             }

@@ -1,7 +1,7 @@
+/*
+ * Tells whether now lies in the daily send window, and the window's start time.
+ */
 using System;
-using System.Collections;
-using System.Text;
-using jaldemex.entity;
 
 namespace jaldemex.util
 {

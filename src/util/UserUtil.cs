@@ -50,7 +50,14 @@ namespace jaldemex.util
                     string date = f.appBean.qunfa_date;
                     string text = "当前级别 " + f.appBean.user_type_name + (string.IsNullOrEmpty(date) ? "" : "    有效期至" + date);
                     Action show = () => f.label_user_type_name.Text = text;
-                    if (f.InvokeRequired) f.BeginInvoke(show); else show();
+                    if (f.InvokeRequired)
+                    {
+                        f.BeginInvoke(show);
+                    }
+                    else
+                    {
+                        show();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -65,7 +72,10 @@ namespace jaldemex.util
             ArrayList list = gengfa(form, "gengfa/list?since=" + HttpUtility.UrlEncode(form.appBean.gengfa_since));
             foreach (GengfaItem item in list)
             {
-                if (string.CompareOrdinal(item.create_date_str, form.appBean.gengfa_since) > 0) form.appBean.gengfa_since = item.create_date_str;
+                if (string.CompareOrdinal(item.create_date_str, form.appBean.gengfa_since) > 0)
+                {
+                    form.appBean.gengfa_since = item.create_date_str;
+                }
             }
             return list;
         }
@@ -80,7 +90,10 @@ namespace jaldemex.util
             try
             {
                 ArrayList list = new ArrayList(JsonMapper.ToObject<GengfaItem[]>(HttpUtil.get(Constants.server_url + path, "")));
-                if (list.Count > 0) LogUtil.log_call(form, "获取跟发内容" + list.Count + "条");
+                if (list.Count > 0)
+                {
+                    LogUtil.log_call(form, "获取跟发内容" + list.Count + "条");
+                }
                 return list;
             }
             catch (Exception ex)

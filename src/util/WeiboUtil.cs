@@ -17,9 +17,14 @@ namespace jaldemex.util
         public static void send(CmsForm form, string text, string img, ArrayList imgList, string original, int url_type)
         {
             string pic = File.Exists(img) ? Convert.ToBase64String(File.ReadAllBytes(img)) : "";
-            foreach (WeiboBean weibo in form.appBean.weibo_list)
+            string msg;
+            // The accounts as the database holds them, where remove_weibo deletes.
+            foreach (WeiboBean weibo in form.sendSqlUtil.query_weibo_list(out msg))
             {
-                if (weibo.status != 1) continue;
+                if (weibo.status != 1)
+                {
+                    continue;
+                }
                 try
                 {
                     NameValueCollection fields = new NameValueCollection { { "text", text }, { "pic", pic } };

@@ -1,7 +1,7 @@
 // Stand-in for the affiliate platform's web API (login, sites and ad slots, link conversion, tokens,
 // income and orders), for running and testing the desktop program here; not the real service.
 // Served under /alimama/. Every GET needs a valid alimama cookie, except login/check (answers
-// {"ok":false} instead) and the public links s/<code> and click, which a buyer's browser opens.
+// {"ok":false} instead).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -15,11 +15,9 @@ namespace StubServer
         {
             if (c.Method == "POST" && c.Path == "login") return Sessions.Login(c, "alimama", "alimama_accounts.json");
             if (c.Method != "GET") throw Server.NotFound(c);
-            if (c.Path.StartsWith("s/", StringComparison.Ordinal)) return ShortUrl(c.Path.Substring(2));
             switch (c.Path)
             {
                 case "login/check": return LoginCheck(c);
-                case "click": return Click(c);
                 case "site/list": return SiteList(Member(c));
                 case "adzone/list": return AdzoneList(Member(c), c.Q("site_id"));
                 case "item/convert": return Convert(c, Member(c));
@@ -126,22 +124,6 @@ namespace StubServer
             foreach (var o in orders)
                 if (decimal.TryParse(J.Str(o, "commission"), NumberStyles.Number, CultureInfo.InvariantCulture, out v)) sum += v;
             return J.Obj("member_id", member, "count", orders.Count, "income", Math.Round(sum, 2, MidpointRounding.AwayFromZero));
-        }
-
-        // What a converted link stands for: the product page reached through that pid.
-        static JsonData Click(Ctx c)
-        {
-            string pid = c.Q("pid"), id = c.Q("id");
-            var p = Product(id);
-            if (p == null) throw new HttpError(404, "no product " + id);
-            return J.Obj("pid", pid, "num_iid", id, "title", J.Str(p, "title"));
-        }
-
-        static Reply ShortUrl(string code)
-        {
-            var s = Data.Lines("short_urls.jsonl").LastOrDefault(x => J.Str(x, "code") == code);
-            if (s == null) throw new HttpError(404, "no short url " + code);
-            return Reply.Redirect(J.Str(s, "url"));
         }
     }
 }

@@ -63,7 +63,6 @@ namespace StubServer
                 var bytes = new UTF8Encoding(false).GetBytes(r.Text);
                 hc.Response.StatusCode = r.Status;
                 hc.Response.ContentType = r.ContentType;
-                if (r.Location != null) hc.Response.RedirectLocation = r.Location;
                 hc.Response.ContentLength64 = bytes.Length;
                 hc.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 hc.Response.Close();
@@ -109,10 +108,8 @@ namespace StubServer
         public int Status = 200;
         public string ContentType = "application/json; charset=utf-8";
         public string Text = "";
-        public string Location;
         public static Reply Json(JsonData d, int status = 200) { return new Reply { Status = status, Text = d.ToJson() }; }
         public static Reply Html(string html) { return new Reply { ContentType = "text/html; charset=utf-8", Text = html }; }
-        public static Reply Redirect(string url) { return new Reply { Status = 302, Location = url, Text = J.Obj("location", url).ToJson() }; }
         public static implicit operator Reply(JsonData d) { return Json(d); }
     }
 
@@ -177,14 +174,11 @@ namespace StubServer
 
         static JsonData Wrap(object v)
         {
-            if (v == null || v is JsonData) return (JsonData)v;
+            if (v is JsonData) return (JsonData)v;
             if (v is string) return new JsonData((string)v);
             if (v is bool) return new JsonData((bool)v);
             if (v is int) return new JsonData((int)v);
-            if (v is long) return new JsonData((long)v);
-            if (v is decimal) return new JsonData((double)(decimal)v);
-            if (v is double) return new JsonData((double)v);
-            throw new ArgumentException("cannot put " + v.GetType() + " in JSON");
+            return new JsonData((double)(decimal)v);   // the income sum
         }
 
         public static IEnumerable<JsonData> Items(JsonData arr)

@@ -9,7 +9,10 @@
  * - Title: _NET_WM_NAME (UTF-8), else WM_NAME. Class: WM_CLASS res_class, else res_name.
  * - SendMessage posts an X ClientMessage of type _SWF_PostMessageAtom with
  *   data.l = {hwnd, msg, wParam, lParam}, which Mono's WinForms turns into a window message.
- *   It does not wait for the message to be handled and always returns 0.
+ *   It always returns 0. It cannot wait for the message to be handled, as the Windows call
+ *   does, so it keeps the order another way: Mono's queue mixes up its messages when more than
+ *   ten arrive at once (it grows without unwrapping), so each call waits for the X server to
+ *   take the event and then 1 ms more, and the receiver takes them one at a time.
  * Strings are UTF-8 (Mono marshals default-CharSet strings as UTF-8).
  * Build: gcc -shared -fPIC -o libuser32.so user32.c -lX11
  */
@@ -19,6 +22,7 @@
 #include <pthread.h>
 #include <stdlib.h>
 #include <string.h>
+#include <unistd.h>
 
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 static Display *dpy;                        /* our own connection, opened on first use */
@@ -242,7 +246,6 @@ void *FindWindow(const char *cls, const char *title)
     end();
     return (void *)found;
 }
-void *FindWindowA(const char *c, const char *t) { return FindWindow(c, t); }
 
 typedef int (*WNDENUMPROC)(void *hwnd, int lparam);
 
@@ -278,7 +281,6 @@ int GetWindowText(void *hwnd, char *buf, int max)
     end();
     return r;
 }
-int GetWindowTextA(void *h, char *b, int m) { return GetWindowText(h, b, m); }
 
 int GetClassName(void *hwnd, char *buf, int max)
 {
@@ -296,7 +298,6 @@ int GetClassName(void *hwnd, char *buf, int max)
     end();
     return r;
 }
-int GetClassNameA(void *h, char *b, int m) { return GetClassName(h, b, m); }
 
 int SendMessage(void *hwnd, int msg, int wparam, int lparam)
 {
@@ -314,13 +315,10 @@ int SendMessage(void *hwnd, int msg, int wparam, int lparam)
     ev.xclient.data.l[2] = wparam;
     ev.xclient.data.l[3] = lparam;
     XSendEvent(dpy, (Window)hwnd, False, NoEventMask, &ev);
-    XFlush(dpy);
-    end();
+    end();                                  /* XSync: the server has the event */
+    usleep(1000);
     return 0;
 }
-int SendMessageA(void *h, int m, int w, int l) { return SendMessage(h, m, w, l); }
-int PostMessage(void *h, int m, int w, int l) { SendMessage(h, m, w, l); return 1; }
-int PostMessageA(void *h, int m, int w, int l) { return PostMessage(h, m, w, l); }
 
 int SetForegroundWindow(void *hwnd)
 {

@@ -286,12 +286,12 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // sendGroup: only listed groups, no filter words, one queue entry per product.
+        // sendGroup: only listed groups (a line's spaces aside), no filter words, one queue entry per product.
         [Fact]
         public void SendGroupListAndFilterWords()
         {
             CmsForm form = Form<CmsForm>();
-            form.textBox_qun_list.Text = "群A\r\n群B";
+            form.textBox_qun_list.Text = "群A\r\n群B ";
             form.textBox_qun_guolv.Text = "广告";
             QQqunUtil.sendGroup(form, "群C\nhttps://item.example/item.htm?id=9001");
             QQqunUtil.sendGroup(form, "群A\n广告 https://item.example/item.htm?id=9001");

@@ -297,19 +297,28 @@ namespace jaldemex.Tests
         }
 
         // Only signed-in microblog accounts post, each with its own cookie; the image goes as base64.
+        // A signed-in account deleted from the list posts no more.
         [Fact]
         public void WeiboPostsFromSignedInAccounts()
         {
             using (StandIn s = Serve())
             {
                 CmsForm form = Ui.NewForm();
-                form.appBean.weibo_list.Add(new WeiboBean { user_name = "w1", status = 1, cookie = Login(Constants.weibo_url, "w1") });
-                form.appBean.weibo_list.Add(new WeiboBean { user_name = "w2", status = 0, cookie = "sid=none" });
+                form.Show();
+                form.contextMenuStrip_weibo.Items[2].PerformClick();
+                string msg;
+                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w1", status = 1, cookie = Login(Constants.weibo_url, "w1") }, out msg);
+                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w2", status = 0, cookie = "sid=none" }, out msg);
+                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w3", status = 1, cookie = Login(Constants.weibo_url, "w1") }, out msg);
+                FollowUtil.load_weibo_call(form);
+                form.dataGridView_weibo.CurrentCell = form.dataGridView_weibo[0, 2];
+                form.contextMenuStrip_weibo.Items[0].PerformClick();
                 WeiboUtil.send(form, "好物 +1", "common_close_normal.png", null, "", 0);
                 JsonData post = JsonMapper.ToObject(Assert.Single(s.Read("weibo_posts.jsonl").Trim().Split('\n')));
                 Assert.Equal("w1", (string)post["user_name"]);
                 Assert.Equal("好物 +1", (string)post["text"]);
                 Assert.Equal((int)new FileInfo("common_close_normal.png").Length, (int)post["pic_len"]);
+                form.contextMenuStrip_weibo.Items[2].PerformClick();
                 form.Dispose();
             }
         }

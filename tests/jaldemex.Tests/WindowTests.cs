@@ -103,6 +103,13 @@ namespace jaldemex.Tests
             form.textBox_weibo_template.SelectionStart = 1;
             Ui.Click(ButtonWithText(form.textBox_weibo_template.Parent, "口令"));
             Assert.Equal("1{口令}2", form.textBox_weibo_template.Text);
+
+            // No tag button covers a default-template link: a click on its text reaches the link.
+            form.Show();
+            foreach (LinkLabel link in new[] { form.linkLabel4, form.linkLabel5, form.linkLabel7 })
+            {
+                Assert.Same(link, link.Parent.GetChildAtPoint(link.Location + new Size(10, 8)));
+            }
             form.Dispose();
         }
 

@@ -29,17 +29,26 @@ namespace jaldemex.util.http
         private static string send(string url, string cookie, string type, string body)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-            if (!string.IsNullOrEmpty(cookie)) request.Headers[HttpRequestHeader.Cookie] = cookie;
+            if (!string.IsNullOrEmpty(cookie))
+            {
+                request.Headers[HttpRequestHeader.Cookie] = cookie;
+            }
             if (body != null)
             {
                 request.Method = "POST";
                 request.ContentType = type + "; charset=utf-8";
                 byte[] bytes = Encoding.UTF8.GetBytes(body);
-                using (Stream stream = request.GetRequestStream()) stream.Write(bytes, 0, bytes.Length);
+                using (Stream stream = request.GetRequestStream())
+                {
+                    stream.Write(bytes, 0, bytes.Length);
+                }
             }
             try
             {
-                using (WebResponse response = request.GetResponse()) return read(response);
+                using (WebResponse response = request.GetResponse())
+                {
+                    return read(response);
+                }
             }
             catch (WebException ex) when (ex.Response != null)
             {
@@ -49,7 +58,10 @@ namespace jaldemex.util.http
 
         private static string read(WebResponse response)
         {
-            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8)) return reader.ReadToEnd();
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
         }
     }
 }
