@@ -657,7 +657,7 @@ namespace jaldemex
 					}
 					try
 					{
-						this.appBean.send_commission = (float)int.Parse(this.textBox_qunfa_commission.Text.Trim());
+						this.appBean.send_commission = float.Parse(this.textBox_qunfa_commission.Text.Trim());
 					}
 					catch
 					{
@@ -694,8 +694,10 @@ namespace jaldemex
 					this.button_qunfa_start.ForeColor = Color.Black;
 					return;
 				}
-				catch (Exception)
+				catch (Exception exception)
 				{
+					this.appBean.qunfa_genfa_qunfa_status = false;
+					LogUtil.log_call(this, "CmForm.button_qunfa_start_Click()-" + exception.ToString());
 					return;
 				}
 			}

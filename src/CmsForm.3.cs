@@ -36,8 +36,8 @@ namespace jaldemex
             try
             {
                 string sp = method_126();
-                appBean.weixin_sid = StringUtil.subString(sp, 0, "<aid>", "</pid>");
-                appBean.weixin_aid = StringUtil.subString(sp, 0, "<sid>", "</pid>");
+                appBean.weixin_sid = StringUtil.subString(sp, 0, "<sid>", "</sid>");
+                appBean.weixin_aid = StringUtil.subString(sp, 0, "<aid>", "</aid>");
 
                 if (!(appBean.member_id==null || appBean.member_id.Equals("")
                     || appBean.weixin_sid==null || appBean.weixin_sid.Equals("")
@@ -45,7 +45,7 @@ namespace jaldemex
                 {
                     // The pieces are joined with string.Concat, so the stored pid keeps the tag
                     // markup around member_id and the two cut values.
-                    string[] strs = { "<pid>", appBean.member_id, "</pid><sid>", appBean.weixin_sid, "</pid><sid>", appBean.weixin_aid };
+                    string[] strs = { "<pid>", appBean.member_id, "</pid><sid>", appBean.weixin_sid, "</sid><aid>", appBean.weixin_aid, "</aid>" };
                     appBean.weixin_pid = string.Concat(strs);
 
                     return true;
@@ -757,13 +757,11 @@ namespace jaldemex
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool method_121(IntPtr intptr_1, IntPtr intptr_2)
         {
-            StringBuilder stringBuilder = new StringBuilder();
-            // The capacity passed is the capacity of a new StringBuilder, so longer titles are cut
-            // short before the Contains check.
+            StringBuilder stringBuilder = new StringBuilder(256);
             GetWindowText(intptr_1, stringBuilder, stringBuilder.Capacity);
             if (stringBuilder.ToString() != string.Empty && stringBuilder.ToString().Contains("阿里旺旺"))
             {
-                StringBuilder stringBuilder2 = new StringBuilder();
+                StringBuilder stringBuilder2 = new StringBuilder(2000);
                 GetClassName(intptr_1, stringBuilder2, 2000);
                 if (!"TTalkWindow".Equals(stringBuilder2.ToString()))
                 {

@@ -116,10 +116,14 @@ namespace jaldemex
         private void UpdateMaxButton()
         {
             bool isMaxWindow = (WindowState == FormWindowState.Maximized);
+            // Every call loads fresh images, so the last call's are released first.
+            SystemButtonManager.SystemButtonArray[1].NormalImg?.Dispose();
+            SystemButtonManager.SystemButtonArray[1].HighLightImg?.Dispose();
+            SystemButtonManager.SystemButtonArray[1].PressedImg?.Dispose();
             if (isMaxWindow)
             {
                 // Image.FromFile resolves these bare names against the process's current directory
-                // and throws if a file is missing. Every call loads a fresh Image.
+                // and throws if a file is missing.
                 SystemButtonManager.SystemButtonArray[1].NormalImg = System.Drawing.Image.FromFile("common_max_normal.png");
                 SystemButtonManager.SystemButtonArray[1].HighLightImg = System.Drawing.Image.FromFile("common_max_highlight.png");
                 SystemButtonManager.SystemButtonArray[1].PressedImg = System.Drawing.Image.FromFile("common_max_press.png");

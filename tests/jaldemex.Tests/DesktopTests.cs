@@ -21,7 +21,8 @@ namespace jaldemex.Tests
         }
 
         // J9/J12: QqUtil.send types into the open group's window and marks the missing one;
-        // getWindows lists only the windows of the class asked for.
+        // getWindows lists only the windows of the class asked for; background sending finds its
+        // window by a marker at the end of a long title.
         [Fact]
         public void SendToGroupsAndListWindowsByClass()
         {
@@ -29,6 +30,7 @@ namespace jaldemex.Tests
             Directory.CreateDirectory(dir);
             Process open = chat("群甲", "GroupWin", dir);
             Process other = chat("窗口乙", "OtherWin", dir);
+            Process talk = chat("与买家小李的聊天窗口记录内容-阿里旺旺", "TTalkWindow", dir);
             try
             {
                 CmsForm form = Ui.NewForm();
@@ -43,14 +45,18 @@ namespace jaldemex.Tests
                 Assert.Equal("hello 你好", File.ReadAllText(file).Trim());
 
                 Assert.Equal(new ArrayList { "窗口乙" }, ProcessesUtil.getWindows(form, "OtherWin"));
+                form.radioButton_fasong_weixin_fashi_houtai.Checked = true;
+                Assert.Equal(CmsForm.FindWindow(null, "与买家小李的聊天窗口记录内容-阿里旺旺"), form.appBean.weixin_win_id);
                 form.Dispose();
             }
             finally
             {
                 open.Kill();
                 other.Kill();
+                talk.Kill();
                 open.WaitForExit();
                 other.WaitForExit();
+                talk.WaitForExit();
                 Directory.Delete(dir, true);
             }
         }

@@ -261,7 +261,8 @@ namespace jaldemex.Tests
             Sql("DELETE FROM send_item");
         }
 
-        // A pid needs member, unit and slot; off the UI thread too.
+        // A pid needs member, unit and slot; off the UI thread too. The tagged WeChat pid keeps each
+        // part in its own tag.
         [Fact]
         public void PidNeedsEveryPart()
         {
@@ -278,6 +279,9 @@ namespace jaldemex.Tests
             Ui.Pump(() => weixin != null);
             Assert.Equal("mm_1001_201_301", queqiao);
             Assert.Equal("", weixin);
+            Select(form.comboBox_weixin_tongyong_danyuan, "202");
+            Assert.True((bool)Ui.Call(form, "method_119"));
+            Assert.Equal("<pid>1001</pid><sid>302</sid><aid>202</aid>", form.appBean.weixin_pid);
         }
     }
 }
