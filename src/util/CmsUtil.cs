@@ -4,8 +4,6 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using System.IO;
-using System.Text;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
@@ -60,22 +58,10 @@ namespace jaldemex.util
             }
             string html = HttpUtil.get(url, "");
             string content = StringUtil.subString(html, 0, "<body>", "</body>");
-            if (content == "")
+            if (QunfaUtil.queue(form, content == "" ? html : content, url, "caiji", url) != null)
             {
-                content = html;
+                LogUtil.log_call(form, "采集到新内容：" + url);
             }
-            SendItem item = new SendItem();
-            item.num_iid = url;
-            item.from = url;
-            item.goods_type = "caiji";
-            item.create_date_str = DateTime.Now.ToString("yyyyMMddHHmmssfff");
-            item.memo = CommonUtil.toText(content);
-            string dir = form.appBean.follow_path + "\\" + item.create_date_str;
-            Directory.CreateDirectory(dir);
-            UtilFile.write(dir + "\\content_send.txt", content, Encoding.UTF8);
-            form.sendSqlUtil.insert(item, out msg);
-            FollowUtil.load_item(form, item);
-            LogUtil.log_call(form, "采集到新内容：" + url);
         }
 
         public static void update_cms_list_call(object form)

@@ -144,7 +144,7 @@ static Window toplevel_of(Window w)
     return f ? client_of(f) : 0;
 }
 
-/* Title as malloc'd UTF-8 ("" when none), or NULL when the window is gone. */
+/* Title as malloc'd UTF-8 ("" when none). */
 static char *title_of(Window w)
 {
     Atom type = None;
@@ -265,24 +265,8 @@ int EnumWindows(WNDENUMPROC proc, int lparam)
     return 1;
 }
 
-int GetWindowText(void *hwnd, char *buf, int max)
-{
-    int r = 0;
-    if (buf && max > 0)
-        buf[0] = 0;
-    if (!begin())
-        return 0;
-    Window top = toplevel_of((Window)hwnd);
-    char *t = top ? title_of(top) : NULL;
-    if (t) {
-        r = copy_out(buf, max, t);
-        free(t);
-    }
-    end();
-    return r;
-}
-
-int GetClassName(void *hwnd, char *buf, int max)
+/* GetWindowText and GetClassName: what get reads from the handle's top-level, copied into buf. */
+static int copy_property(void *hwnd, char *buf, int max, char *(*get)(Window))
 {
     int r = 0;
     if (buf && max > 0)
@@ -291,12 +275,22 @@ int GetClassName(void *hwnd, char *buf, int max)
         return 0;
     Window top = toplevel_of((Window)hwnd);
     if (top) {
-        char *c = class_of(top);
-        r = copy_out(buf, max, c);
-        free(c);
+        char *s = get(top);
+        r = copy_out(buf, max, s);
+        free(s);
     }
     end();
     return r;
+}
+
+int GetWindowText(void *hwnd, char *buf, int max)
+{
+    return copy_property(hwnd, buf, max, title_of);
+}
+
+int GetClassName(void *hwnd, char *buf, int max)
+{
+    return copy_property(hwnd, buf, max, class_of);
 }
 
 int SendMessage(void *hwnd, int msg, int wparam, int lparam)

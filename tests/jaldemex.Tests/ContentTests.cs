@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using com.jaldemex;
@@ -60,16 +57,10 @@ namespace jaldemex.Tests
             return s;
         }
 
-        static string Login(string service)
-        {
-            byte[] answer = new WebClient().UploadValues(service + "login", new NameValueCollection { { "user_name", "u1" }, { "pwd", "p1" } });
-            return (string)JsonMapper.ToObject(Encoding.UTF8.GetString(answer))["cookie"];
-        }
-
         // Signs in to the affiliate stand-in; the QQ, WeChat and microblog pids: mm_1001_201_<slot>.
         static void SignIn(CmsForm form, string slot)
         {
-            form.appBean.taoke_cookie = Login(Constants.alimama_url);
+            form.appBean.taoke_cookie = StandIn.Login(Constants.alimama_url, "u1");
             form.appBean.member_id = "1001";
             ComboBox[] boxes = { form.comboBoxCmPUnit, form.comboBoxCmPPos, form.comboBox_weixin_tongyong_danyuan, form.comboBox_weixin_tongyong_weizhi,
                 form.comboBox_weibo_tongyong_danyuan, form.comboBox_weibo_tongyong_weizhi };
@@ -135,7 +126,7 @@ namespace jaldemex.Tests
             SignIn(form, "301");
             form.appBean.qunfa = "1";
             string msg;
-            form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "u1", status = 1, cookie = Login(Constants.weibo_url) }, out msg);
+            form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "u1", status = 1, cookie = StandIn.Login(Constants.weibo_url, "u1") }, out msg);
             FollowUtil.load_weibo_call(form);
             form.checkBox_qunfa_qq_boolean.Checked = form.checkBox_qunfa_weixin_boolean.Checked = false;
             form.checkBox_qunfa_weibo_boolean.Checked = form.checkBox_qunfa_pid.Checked = true;
@@ -224,7 +215,7 @@ namespace jaldemex.Tests
         {
             using StandIn s = Services();
             Host form = Form<Host>();
-            string cookie = Login(Constants.alimama_url);
+            string cookie = StandIn.Login(Constants.alimama_url, "u1");
             KeepConfig(form, () => form.Send(1125, cookie, 1));
             Assert.Equal(cookie, form.appBean.taoke_cookie);
             Assert.True(form.appBean.alimama_login_status);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -7,7 +6,6 @@ using System.Windows.Forms;
 using com.jaldemex;
 using jaldemex.entity;
 using jaldemex.util;
-using jaldemex.util.http;
 using LitJson;
 using Xunit;
 
@@ -32,11 +30,6 @@ namespace jaldemex.Tests
             foreach (string file in Directory.GetFiles(example, "*", SearchOption.AllDirectories))
                 s.Write(file.Substring(example.Length + 1), File.ReadAllText(file));
             return s;
-        }
-
-        static string Login(string url, string user)
-        {
-            return (string)JsonMapper.ToObject(HttpUtil.post(url + "login", new NameValueCollection { { "user_name", user }, { "pwd", "p1" } }, ""))["cookie"];
         }
 
         static void Logged(CmsForm form, string text)
@@ -67,7 +60,7 @@ namespace jaldemex.Tests
                 form.appBean.taoke_cookie = "sid=bogus";
                 Ui.Click(form.buttonLoginAlimama2);
                 Assert.False(form.appBean.alimama_login_status);
-                form.appBean.taoke_cookie = Login(Constants.alimama_url, "u1");
+                form.appBean.taoke_cookie = StandIn.Login(Constants.alimama_url, "u1");
                 Ui.Click(form.buttonLoginAlimama2);
                 Logged(form, "联盟已成功登陆!");
                 form.Dispose();
@@ -82,7 +75,7 @@ namespace jaldemex.Tests
             using (StandIn s = Serve())
             {
                 CmsForm form = Ui.NewForm();
-                form.appBean.taoke_cookie = Login(Constants.alimama_url, "u1");
+                form.appBean.taoke_cookie = StandIn.Login(Constants.alimama_url, "u1");
                 string[] links = { "linkLabelGetPromot_LinkClicked", "linkLabel1_LinkClicked", "linkLabel_get_qq_guangg_queqiao_LinkClicked", "linkLabel_get_weixin_guanggao_LinkClicked", "linkLabel_get_weibo_guanggao_LinkClicked" };
                 ComboBox[] units = { form.comboBoxCmPUnit, form.comboBox_qq_tongyong_danyuan, form.comboBox_qq_queqiao_danyuan, form.comboBox_weixin_tongyong_danyuan, form.comboBox_weibo_tongyong_danyuan };
                 ComboBox[] slots = { form.comboBoxCmPPos, form.comboBox_qq_tongyong_weizhi, form.comboBox_qq_queqiao_weizhi, form.comboBox_weixin_tongyong_weizhi, form.comboBox_weibo_tongyong_weizhi };
@@ -112,7 +105,7 @@ namespace jaldemex.Tests
                 form.sendSqlUtil.create_send_table(out msg);
                 form.appBean.user_name = "demo";
                 form.appBean.alimama_request_url_time = 0;
-                form.appBean.taoke_cookie = Login(Constants.alimama_url, "u1");
+                form.appBean.taoke_cookie = StandIn.Login(Constants.alimama_url, "u1");
                 Ui.Call(form, "linkLabelGetPromot_LinkClicked", null, null);
                 Ui.Click(form.button_cms_click_apply);
                 Assert.True(form.appBean.apply_taoke_url_status);
@@ -154,7 +147,7 @@ namespace jaldemex.Tests
                 Assert.Equal("1001", (string)JsonMapper.ToObject(s.Read("bindings.json"))[0]["member_id"]);
                 BindingUtil.ini_(form);
                 Logged(form, "已绑定联盟账号：1001");
-                form.appBean.taoke_cookie = Login(Constants.alimama_url, "u1");
+                form.appBean.taoke_cookie = StandIn.Login(Constants.alimama_url, "u1");
                 form.appBean.alimama_login_status = true;
                 Run(BindingUtil.binding_income, form);
                 Assert.Equal("6.93", (string)Posted(s, "posted_income.jsonl")["income"]);
@@ -188,7 +181,7 @@ namespace jaldemex.Tests
             using (StandIn s = Serve())
             {
                 CmsForm form = Ui.NewForm();
-                form.appBean.taoke_cookie = Login(Constants.alimama_url, "u1");
+                form.appBean.taoke_cookie = StandIn.Login(Constants.alimama_url, "u1");
                 Ui.Click(form.button46);
                 JsonData posted = Posted(s, "posted_orders.jsonl");
                 Assert.Equal(2, (int)posted["count"]);
@@ -247,7 +240,7 @@ namespace jaldemex.Tests
             {
                 CmsForm form = Ui.NewForm();
                 Assert.False(AlimamaUtil.check_login(""));
-                form.appBean.taoke_cookie = Login(Constants.weibo_url, "w1");
+                form.appBean.taoke_cookie = StandIn.Login(Constants.weibo_url, "w1");
                 Assert.False(AlimamaUtil.check_login(form.appBean.taoke_cookie));
                 AlimamaAdUtil.updAliPid(new object[] { form, 1 });
                 Logged(form, "unknown or expired alimama cookie");
@@ -279,7 +272,7 @@ namespace jaldemex.Tests
             using (StandIn s = Serve())
             {
                 CmsForm form = Ui.NewForm();
-                form.appBean.taoke_cookie = Login(Constants.alimama_url, "u1");
+                form.appBean.taoke_cookie = StandIn.Login(Constants.alimama_url, "u1");
                 CouponBean coupon;
                 TaokeItem item = AlimamaUtil.convert(form, "5001", "mm_1001_201_301", out coupon);
                 Assert.Equal("保温杯 500ml", item.title);
@@ -307,9 +300,9 @@ namespace jaldemex.Tests
                 form.Show();
                 form.contextMenuStrip_weibo.Items[2].PerformClick();
                 string msg;
-                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w1", status = 1, cookie = Login(Constants.weibo_url, "w1") }, out msg);
+                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w1", status = 1, cookie = StandIn.Login(Constants.weibo_url, "w1") }, out msg);
                 form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w2", status = 0, cookie = "sid=none" }, out msg);
-                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w3", status = 1, cookie = Login(Constants.weibo_url, "w1") }, out msg);
+                form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w3", status = 1, cookie = StandIn.Login(Constants.weibo_url, "w1") }, out msg);
                 FollowUtil.load_weibo_call(form);
                 form.dataGridView_weibo.CurrentCell = form.dataGridView_weibo[0, 2];
                 form.contextMenuStrip_weibo.Items[0].PerformClick();

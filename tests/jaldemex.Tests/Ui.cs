@@ -3,6 +3,7 @@
  * the designer's wiring runs, and the stand-in server on a free local port.
  */
 using System;
+using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -11,6 +12,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using jaldemex;
+using jaldemex.util.http;
+using LitJson;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -109,6 +112,12 @@ namespace jaldemex.Tests
             string path = Path.Combine(data, file);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, json);
+        }
+
+        // Signs user (password p1) in to a service of the stand-in; its cookie.
+        public static string Login(string url, string user)
+        {
+            return (string)JsonMapper.ToObject(HttpUtil.post(url + "login", new NameValueCollection { { "user_name", user }, { "pwd", "p1" } }, ""))["cookie"];
         }
 
         public string Read(string file)

@@ -13,8 +13,9 @@ namespace jaldemex.util.ado
 
         public SqliteHelper(string dbPath)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(dbPath.Replace('\\', Path.DirectorySeparatorChar)));
-            connectionString = "Data Source=" + dbPath.Replace('\\', Path.DirectorySeparatorChar);
+            string path = dbPath.Replace('\\', Path.DirectorySeparatorChar);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            connectionString = "Data Source=" + path;
         }
 
         private SqliteCommand command(SqliteConnection connection, string sql, object[] args)
