@@ -790,8 +790,8 @@ namespace jaldemex
             try
             {
                 // Takes the values that StringUtil.subString finds after the t_sid":" and a_aid":"
-                // markers in the method_124 text.
-                string item = this.method_124();
+                // markers in the get_qq_com_pid text.
+                string item = this.get_qq_com_pid();
                 this.appBean.qq_com_sid = StringUtil.subString(item, 0, "t_sid\":\"", "\"");
                 this.appBean.qq_com_aid = StringUtil.subString(item, 0, "a_aid\":\"", "\"");
                 // Any missing member_id, sid or aid returns false without touching qq_com_pid.

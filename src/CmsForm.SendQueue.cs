@@ -25,17 +25,17 @@ namespace jaldemex
     public partial class CmsForm : BaseForm
     {
         /// <summary>
-        /// Sets appBean.weixin_pid from the tagged string built by method_126, cutting two values
-        /// out of it with StringUtil.subString and tag delimiters. It returns false without
+        /// Sets appBean.weixin_pid from the tagged string built by get_weixin_com_pid, cutting two
+        /// values out of it with StringUtil.subString and tag delimiters. It returns false without
         /// changing weixin_pid when member_id or either cut value is null or empty, or when
         /// anything throws.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool method_119()
+        private bool check_weixin_pid()
         {
             try
             {
-                string sp = method_126();
+                string sp = get_weixin_com_pid();
                 appBean.weixin_sid = StringUtil.subString(sp, 0, "<sid>", "</sid>");
                 appBean.weixin_aid = StringUtil.subString(sp, 0, "<aid>", "</aid>");
 
@@ -73,7 +73,7 @@ namespace jaldemex
         /// for a new item. It returns an empty string only when an exception is caught.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string method_126()
+        private string get_weixin_com_pid()
         {
             try
             {
@@ -101,26 +101,26 @@ namespace jaldemex
         }
 
         /// <summary>
-        /// Enables or disables buttonFollowSndStart from any thread, and only when int_28 is 1;
+        /// Enables or disables buttonFollowSndStart from any thread, and only when button is 1;
         /// every other code does nothing. Off the UI thread it re-queues itself with BeginInvoke
         /// and returns at once, so the change happens later and asynchronously.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void method_260(int int_28, bool bool_40)
+        public void set_button_enabled(int button, bool enabled)
         {
             try
             {
-                switch (int_28)
+                switch (button)
                 {
                     case 1:
                         if (buttonFollowSndStart.InvokeRequired)
                         {
-                            GDelegate83 method = new GDelegate83(method_260);
-                            object[] args = { int_28, bool_40 };
+                            ButtonEnabledDelegate method = new ButtonEnabledDelegate(set_button_enabled);
+                            object[] args = { button, enabled };
                             BeginInvoke(method, args);
                             return;
                         }
-                        buttonFollowSndStart.Enabled = bool_40;
+                        buttonFollowSndStart.Enabled = enabled;
                         return;
                 }
             }
@@ -132,12 +132,12 @@ namespace jaldemex
         }
 
         /// <summary>
-        /// Builds the same kind of tagged pid string as method_126, but from the comboBoxCmPUnit
-        /// and comboBoxCmPPos selections. It also falls back to an empty SelectedItem when nothing
-        /// is selected and returns an empty string only on an exception.
+        /// Builds the same kind of tagged pid string as get_weixin_com_pid, but from the
+        /// comboBoxCmPUnit and comboBoxCmPPos selections. It also falls back to an empty
+        /// SelectedItem when nothing is selected and returns an empty string only on an exception.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string method_124()
+        private string get_qq_com_pid()
         {
             try
             {
@@ -171,7 +171,7 @@ namespace jaldemex
         /// this handler blocks until the dialog closes.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_267(object sender, EventArgs e)
+        private void send_item_show(object sender, EventArgs e)
         {
             try
             {
@@ -195,7 +195,7 @@ namespace jaldemex
         /// without logging.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_weibo_login(object sender, EventArgs e)
+        private void weibo_login(object sender, EventArgs e)
         {
             try
             {
@@ -217,7 +217,7 @@ namespace jaldemex
         /// grid row, the database entry and the item's folder.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_268(object sender, EventArgs e)
+        private void send_item_del(object sender, EventArgs e)
         {
             try
             {
@@ -314,7 +314,7 @@ namespace jaldemex
         /// and send_tag removes the item from the queue in every outcome it reaches.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_269(object sender, EventArgs e)
+        private void send_item_send(object sender, EventArgs e)
         {
             try
             {
@@ -587,7 +587,7 @@ namespace jaldemex
                 }
                 else
                 {
-                    GDelegate85 method = new GDelegate85(remove_send);
+                    RemoveByNameDelegate method = new RemoveByNameDelegate(remove_send);
                     object[] args = { create_date_str };
                     Invoke(method, args);
                 }
@@ -634,7 +634,7 @@ namespace jaldemex
                 }
                 else
                 {
-                    GDelegate85 method = new GDelegate85(remove_weibo);
+                    RemoveByNameDelegate method = new RemoveByNameDelegate(remove_weibo);
                     object[] args = { user_name };
                     Invoke(method, args);
                 }
@@ -680,7 +680,7 @@ namespace jaldemex
                 }
                 else
                 {
-                    GDelegate185 method = new GDelegate185(remove_pid_qq);
+                    RemoveByIdDelegate method = new RemoveByIdDelegate(remove_pid_qq);
                     object[] args = { pid_id };
                     Invoke(method, args);
                 }
@@ -725,7 +725,7 @@ namespace jaldemex
                 }
                 else
                 {
-                    GDelegate185 method = new GDelegate185(remove_pid_weixin);
+                    RemoveByIdDelegate method = new RemoveByIdDelegate(remove_pid_weixin);
                     object[] args = { pid_id };
                     Invoke(method, args);
                 }
@@ -742,7 +742,7 @@ namespace jaldemex
         /// must already exist, and no exception is caught here.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_270(string create_date_str)
+        private void create_copy_content_send(string create_date_str)
         {
             FileStream fileStream = File.Create(this.app_path + com.jaldemex.Constants.config_follow_path + "\\" + create_date_str + "\\copy_content_send.txt");
             fileStream.Close();
@@ -755,19 +755,19 @@ namespace jaldemex
         /// changes nothing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool method_121(IntPtr intptr_1, IntPtr intptr_2)
+        public bool check_weixin_window(IntPtr hWnd, IntPtr lParam)
         {
             StringBuilder stringBuilder = new StringBuilder(256);
-            GetWindowText(intptr_1, stringBuilder, stringBuilder.Capacity);
+            GetWindowText(hWnd, stringBuilder, stringBuilder.Capacity);
             if (stringBuilder.ToString() != string.Empty && stringBuilder.ToString().Contains("阿里旺旺"))
             {
                 StringBuilder stringBuilder2 = new StringBuilder(2000);
-                GetClassName(intptr_1, stringBuilder2, 2000);
+                GetClassName(hWnd, stringBuilder2, 2000);
                 if (!"TTalkWindow".Equals(stringBuilder2.ToString()))
                 {
                     return true;
                 }
-                appBean.weixin_win_id = intptr_1;
+                appBean.weixin_win_id = hWnd;
                 return true;
             }
             return true;

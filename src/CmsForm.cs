@@ -350,11 +350,11 @@ namespace jaldemex
             try
             {
                 contextMenuStripCtEdit.Items.Add("粘贴");
-                contextMenuStripCtEdit.Items[0].Click += method_64;
+                contextMenuStripCtEdit.Items[0].Click += send_content_paste;
                 contextMenuStripCtEdit.Items.Add("复制");
-                contextMenuStripCtEdit.Items[1].Click += method_65;
+                contextMenuStripCtEdit.Items[1].Click += send_content_copy;
                 contextMenuStripCtEdit.Items.Add("清空");
-                contextMenuStripCtEdit.Items[2].Click += method_66;
+                contextMenuStripCtEdit.Items[2].Click += send_content_clear;
             }
             catch (Exception ex)
             {
@@ -367,13 +367,13 @@ namespace jaldemex
 
 
                 contextMenuStripFwSnd.Items.Add("从剪切板粘贴推送的内容");
-                contextMenuStripFwSnd.Items[0].Click += method_267;
+                contextMenuStripFwSnd.Items[0].Click += send_item_show;
 
                 contextMenuStripFwSnd.Items.Add("读取推送模板");
-                contextMenuStripFwSnd.Items[1].Click += method_268;
+                contextMenuStripFwSnd.Items[1].Click += send_item_del;
 
                 contextMenuStripFwSnd.Items.Add("保存为推送模板");
-                contextMenuStripFwSnd.Items[2].Click += method_269;
+                contextMenuStripFwSnd.Items[2].Click += send_item_send;
 
                 contextMenuStripFwSnd.Items.Add("清空所有推送信息");
                 contextMenuStripFwSnd.Items[3].Click += buttonFwSndDelAll_Click;
@@ -388,11 +388,11 @@ namespace jaldemex
             try
             {
                 contextMenuStripTool.Items.Add("粘贴");
-                contextMenuStripTool.Items[0].Click += method_67;
+                contextMenuStripTool.Items[0].Click += zhuanhua_paste;
                 contextMenuStripTool.Items.Add("复制");
-                contextMenuStripTool.Items[1].Click += method_69;
+                contextMenuStripTool.Items[1].Click += zhuanhua_copy;
                 contextMenuStripTool.Items.Add("清空");
-                contextMenuStripTool.Items[2].Click += method_68;
+                contextMenuStripTool.Items[2].Click += zhuanhua_clear;
             }
             catch (Exception ex)
             {
@@ -404,7 +404,7 @@ namespace jaldemex
                 contextMenuStrip_weibo.Items.Add("关闭新浪微博登录");
                 contextMenuStrip_weibo.Items[0].Click += weibo_del_none;
                 contextMenuStrip_weibo.Items.Add("打开新浪微博登录");
-                contextMenuStrip_weibo.Items[1].Click += method_weibo_login;
+                contextMenuStrip_weibo.Items[1].Click += weibo_login;
                 contextMenuStrip_weibo.Items.Add("清空所有推送信息");
                 contextMenuStrip_weibo.Items[2].Click += buttonWeiboDelAll_Click;
             }
@@ -441,7 +441,7 @@ namespace jaldemex
         /// loaded, is caught and logged.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_66(object sender, System.EventArgs e)
+        private void send_content_clear(object sender, System.EventArgs e)
         {
             try
             {
@@ -459,7 +459,7 @@ namespace jaldemex
         /// Gives the send-content browser focus before MouseUtil.paste runs, then logs the result.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_64(object sender, System.EventArgs e)
+        private void send_content_paste(object sender, System.EventArgs e)
         {
             try
             {
@@ -479,7 +479,7 @@ namespace jaldemex
         /// exceptions are logged separately.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_65(object sender, System.EventArgs e)
+        private void send_content_copy(object sender, System.EventArgs e)
         {
             try
             {
@@ -499,10 +499,10 @@ namespace jaldemex
             }
         }
         /// <summary>
-        /// Same as method_64, but for the conversion browser webBrowser_zhuanhua.
+        /// Same as send_content_paste, but for the conversion browser webBrowser_zhuanhua.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_67(object sender, System.EventArgs e)
+        private void zhuanhua_paste(object sender, System.EventArgs e)
         {
             try
             {
@@ -517,11 +517,11 @@ namespace jaldemex
             }
         }
         /// <summary>
-        /// Clears the conversion browser's body the same way method_66 clears the send-content
-        /// editor.
+        /// Clears the conversion browser's body the same way send_content_clear clears the
+        /// send-content editor.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_68(object sender, System.EventArgs e)
+        private void zhuanhua_clear(object sender, System.EventArgs e)
         {
             try
             {
@@ -534,10 +534,10 @@ namespace jaldemex
             }
         }
         /// <summary>
-        /// Copies the conversion browser's body markup the same way method_65 does.
+        /// Copies the conversion browser's body markup the same way send_content_copy does.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void method_69(object sender, System.EventArgs e)
+        private void zhuanhua_copy(object sender, System.EventArgs e)
         {
             try
             {

@@ -40,7 +40,7 @@ namespace jaldemex.util
             form.appBean.weixin_win_id = IntPtr.Zero;
             foreach (WindowInfo w in form.GetAllDesktopWindows())
             {
-                form.method_121(w.hWnd, IntPtr.Zero);
+                form.check_weixin_window(w.hWnd, IntPtr.Zero);
             }
             LogUtil.log_call(form, form.appBean.weixin_win_id == IntPtr.Zero ? "没有找到后台发送窗口" : "已找到后台发送窗口");
         }

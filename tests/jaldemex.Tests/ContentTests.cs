@@ -224,7 +224,7 @@ namespace jaldemex.Tests
             form.sendSqlUtil.insert_weibo(new WeiboBean { user_name = "w1", pwd = "p1" }, out msg);
             FollowUtil.load_weibo_call(form);
             form.dataGridView_weibo.CurrentCell = form.dataGridView_weibo[0, 0];
-            Ui.Call(form, "method_weibo_login", null, EventArgs.Empty);
+            Ui.Call(form, "weibo_login", null, EventArgs.Empty);
             form.Send(1135, "sid=w", 1);
             WeiboBean bean = (WeiboBean)form.sendSqlUtil.query_weibo_list(out msg)[0];
             Assert.Equal("sid=w", bean.cookie);

@@ -117,7 +117,7 @@ namespace jaldemex.Tests
             Assert.Equal(new[] { "内容1", "内容2" }, Column(form.dataGridViewFollowSnd, 2));
             form.dataGridViewFollowSnd.CurrentCell = form.dataGridViewFollowSnd[0, 1];
             string shown = null;
-            Dialog(form, "method_267", -1, d =>
+            Dialog(form, "send_item_show", -1, d =>
             {
                 shown = d.Controls[0].Text;
                 d.Close();
@@ -280,7 +280,7 @@ namespace jaldemex.Tests
             Assert.Equal("mm_1001_201_301", queqiao);
             Assert.Equal("", weixin);
             Select(form.comboBox_weixin_tongyong_danyuan, "202");
-            Assert.True((bool)Ui.Call(form, "method_119"));
+            Assert.True((bool)Ui.Call(form, "check_weixin_pid"));
             Assert.Equal("<pid>1001</pid><sid>302</sid><aid>202</aid>", form.appBean.weixin_pid);
         }
     }
