@@ -14,7 +14,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -31,7 +30,6 @@ namespace jaldemex
 		/// form and the code 4 to AlimamaAdUtil.updAliPid. Any exception is logged and not
 		/// rethrown, so a failed request never reaches the UI thread.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void linkLabel_get_weixin_guanggao_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			try
@@ -59,7 +57,6 @@ namespace jaldemex
 		/// Follows the same login-then-fetch path as the handler above. Only the log text and the
 		/// code passed to updAliPid (5 instead of 4) differ.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void linkLabel_get_weibo_guanggao_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			try
@@ -87,7 +84,6 @@ namespace jaldemex
 		/// Writes the form's current settings through ConfigUtil. This handler runs no isQuanfa
 		/// check.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_save_config_qunfa_Click(object sender, EventArgs e)
 		{
 			ConfigUtil.save_config(this);
@@ -98,7 +94,6 @@ namespace jaldemex
 		/// MSHTML document, the as-cast yields null and the body access throws. The catch below
 		/// logs that throw.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_qunfa_shoudong_qingkong_Click(object sender, EventArgs e)
 		{
 			bool flag = !UserUtil.isQuanfa(this);
@@ -120,7 +115,6 @@ namespace jaldemex
 		/// Runs the manual send. It stops at the first failed precondition: empty content, then
 		/// each missing channel PID. Only when every check passes is the HTML handed to QunfaUtil.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_qunfa_shoudong_fasong_Click(object sender, EventArgs e)
 		{
 			bool flag = !UserUtil.isQuanfa(this);
@@ -178,7 +172,6 @@ namespace jaldemex
 		/// Starts the follow-send through QunfaUtil with no extra argument. The handler is gated by
 		/// isQuanfa like the others.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_qunfa_shoudong_gengfa_Click(object sender, EventArgs e)
 		{
 			bool flag = !UserUtil.isQuanfa(this);
@@ -192,7 +185,6 @@ namespace jaldemex
 		/// out_log is always left empty. The follow data loads first, then the PID settings for
 		/// slots 1 and 2 in that order.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void load_follow(out string out_log)
 		{
 			out_log = "";
@@ -201,12 +193,10 @@ namespace jaldemex
 			FollowUtil.load_pid_call(this, 2);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void buttonUUWiseLogin_Click(object sender, EventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void buttonTestCode_Click(object sender, EventArgs e)
 		{
 		}
@@ -215,7 +205,6 @@ namespace jaldemex
 		/// Unlike the other clear button, this one has no isQuanfa gate, so it always tries to
 		/// empty the conversion browser.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_tools_qingkong_Click(object sender, EventArgs e)
 		{
 			try
@@ -233,7 +222,6 @@ namespace jaldemex
 		/// Copy-convert needs non-empty HTML and at least one of the three PIDs. With both present,
 		/// conversion runs on a background thread so the UI stays responsive.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_tools_zhuanhua_copy_Click(object sender, EventArgs e)
 		{
 			bool flag = !UserUtil.isQuanfa(this);
@@ -275,7 +263,6 @@ namespace jaldemex
 		/// Thread entry for copy-convert. It casts the argument array built by the click handler,
 		/// then runs ToolsUtil's conversion for this form with the HTML text from slot 1.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void zhuanhua_copy_Click_call(object obj)
 		{
 			object[] array = (object[])obj;
@@ -288,7 +275,6 @@ namespace jaldemex
 		/// Adds the converted content to the assistant through ToolsUtil. Like the other send
 		/// actions, it is gated by isQuanfa.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_tools_zhuanhua_tianjia_zhushou_Click(object sender, EventArgs e)
 		{
 			bool flag = !UserUtil.isQuanfa(this);
@@ -303,7 +289,6 @@ namespace jaldemex
 		/// StringResource. It then replaces appBean.weixin_list, rebuilds the grid, and saves the
 		/// list to disk.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_qunfa_weixin_huoqu_Click(object sender, EventArgs e)
 		{
 			ArrayList windows = ProcessesUtil.getWindows(this, StringResource.Get(20854));
@@ -340,7 +325,6 @@ namespace jaldemex
 		/// Rewrites the window-list file from scratch: it deletes any old file, creates a new one,
 		/// and writes one title per line, using the encoding named by a resource string.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void save_weixin_list()
 		{
 			try
@@ -377,7 +361,6 @@ namespace jaldemex
 		/// collector.OnWindowFound once for each window, and the collector appends what it finds to
 		/// wndList. The 0 passed is the extra parameter handed to each callback.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public WindowInfo[] GetAllDesktopWindows()
 		{
 			CmsForm.DesktopWindowCollector collector = new CmsForm.DesktopWindowCollector();
@@ -390,7 +373,6 @@ namespace jaldemex
 		/// A single button both starts and stops follow-send. appBean.qunfa_genfa_status is the
 		/// running flag, and the button text and colours show which state it is in.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void buttonFollowSndStart_Click(object sender, EventArgs e)
 		{
 			bool flag = !UserUtil.isQuanfa(this);
@@ -458,7 +440,6 @@ namespace jaldemex
 		/// <summary>
 		/// Runs QQqunUtil.call_qq on its own thread for the lifetime of that call.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void gengfa_qq_jiankong()
 		{
 			QQqunUtil.call_qq(this);
@@ -470,7 +451,6 @@ namespace jaldemex
 		/// content, it stores the text as memo, writes the content file, and records the item. The
 		/// result of is_fa is ignored here, so this loop runs regardless of the sending window.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void gengfa()
 		{
 			try
@@ -557,7 +537,6 @@ namespace jaldemex
 		/// while TimeUtil.is_fa reports that sending is allowed. Outside that window it logs the
 		/// allowed time and polls every second.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void gengfa_top()
 		{
 			try
@@ -638,7 +617,6 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void groupBox18_Enter(object sender, EventArgs e)
 		{
 		}
@@ -647,7 +625,6 @@ namespace jaldemex
 		/// Has the same preconditions as copy-convert. The kouling conversion runs synchronously on
 		/// the UI thread rather than on a background thread.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button1_Click(object sender, EventArgs e)
 		{
 			bool flag = !UserUtil.isQuanfa(this);
@@ -676,7 +653,6 @@ namespace jaldemex
 		/// caret at 4, a marker of length m and a button text of 2 characters, the caret ends at 4
 		/// + 2m + 2.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button3_Click(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
@@ -691,7 +667,6 @@ namespace jaldemex
 		/// <summary>
 		/// Makes the same caret insertion as the QQ handler, but into the WeChat template.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button4_Click(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
@@ -707,7 +682,6 @@ namespace jaldemex
 		/// Identical to button4_Click. The inserted tag comes only from this button's own Text, so
 		/// these handlers differ only by the control that fires them.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button5_Click(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
@@ -723,7 +697,6 @@ namespace jaldemex
 		/// Same WeChat template insertion. Selecting text does not replace it: Insert keeps the
 		/// selection and inserts at its start.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button6_Click(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
@@ -738,7 +711,6 @@ namespace jaldemex
 		/// <summary>
 		/// Same WeChat template insertion, keyed to this button's Text.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button7_Click_1(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
@@ -754,7 +726,6 @@ namespace jaldemex
 		/// Same WeChat template insertion. Focus returns to the template so typing continues at the
 		/// new caret.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button8_Click_1(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
@@ -769,7 +740,6 @@ namespace jaldemex
 		/// <summary>
 		/// Same WeChat template insertion, keyed to this button's Text.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button9_Click(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
@@ -784,7 +754,6 @@ namespace jaldemex
 		/// <summary>
 		/// Same WeChat template insertion, keyed to this button's Text.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button10_Click(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
@@ -799,7 +768,6 @@ namespace jaldemex
 		/// <summary>
 		/// Same WeChat template insertion, keyed to this button's Text.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button11_Click(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;

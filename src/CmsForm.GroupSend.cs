@@ -14,7 +14,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -98,7 +97,6 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void TabPageRefresh()
 		{
 			// Repaints every page of the four tab controls. Resize calls this so the pages redraw
@@ -121,23 +119,19 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void FormEx_Resize(object sender, EventArgs e)
 		{
 			this.TabPageRefresh();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void panel2_Paint(object sender, PaintEventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button2_Click_1(object sender, EventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void panelTop_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
 			// A double-click on the top panel toggles between maximized and normal size.
@@ -149,7 +143,6 @@ namespace jaldemex
 			base.WindowState = FormWindowState.Maximized;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void panelTop_MouseMove(object sender, MouseEventArgs e)
 		{
 			// The form's own mouse handling runs first, then the cursor position goes to
@@ -158,14 +151,12 @@ namespace jaldemex
 			this.SystemButtonManager.ProcessMouseOperate(e.Location, MouseOperate.Move);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void panelTop_MouseUp(object sender, MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
 			this.SystemButtonManager.ProcessMouseOperate(e.Location, MouseOperate.Up);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void panelTop_MouseLeave(object sender, EventArgs e)
 		{
 			base.OnMouseLeave(e);
@@ -173,22 +164,18 @@ namespace jaldemex
 			this.SystemButtonManager.ProcessMouseOperate(Point.Empty, MouseOperate.Leave);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void panelTop_MouseHover(object sender, EventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void panelTop_MouseEnter(object sender, EventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void FormEx_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Closing only hides the window and cancels the close, so the process keeps running
@@ -197,7 +184,6 @@ namespace jaldemex
 			e.Cancel = true;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void notifyIcon1_MouseClick(object sender, MouseEventArgs e)
 		{
 			try
@@ -215,12 +201,10 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void contextMenuStripTask_Opening(object sender, CancelEventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void exit(object sender, EventArgs e)
 		{
 			// Configuration is saved and the tray icon hidden before Environment.Exit, because the
@@ -230,19 +214,16 @@ namespace jaldemex
 			Environment.Exit(0);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void linkLabel1_LinkClicked_1(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			System.Diagnostics.Process.Start("https://shop.example");
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			System.Diagnostics.Process.Start("https://shop.example");
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_tools_test_get_cookie_Click(object sender, EventArgs e)
 		{
 			// alimama_cookie_put_url_status both records the state and picks the branch. When
@@ -267,7 +248,6 @@ namespace jaldemex
 			this.appBean.alimama_cookie_put_url_status = false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_cms_click_apply_Click(object sender, EventArgs e)
 		{
 			// Passes 1 to CmsUtil when apply_taoke_url_status is off and 0 when it is on.
@@ -279,7 +259,6 @@ namespace jaldemex
 			CmsUtil.cms_apply_taoke_url(this, 0);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void linkLabelGetPromot_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			try
@@ -309,7 +288,6 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void trackBarAlimama_ValueChanged(object sender, EventArgs e)
 		{
 			// The value is written straight into appBean, so it takes effect without saving the
@@ -318,18 +296,15 @@ namespace jaldemex
 			this.appBean.alimama_request_url_time = this.trackBarAlimama.Value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void trackBarAlimama_Scroll(object sender, EventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void comboBoxCmPUnit_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			CmsUtil.comboBoxBrdgPUnit_SelectedIndexChanged(this, 1);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void buttonLoginAlimama2_Click(object sender, EventArgs e)
 		{
 			try
@@ -350,38 +325,32 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void buttonSaveConfig_Click(object sender, EventArgs e)
 		{
 			ConfigUtil.save_config(this);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void timer_kouling_Tick(object sender, EventArgs e)
 		{
 			bool apply_taoke_url_status = this.appBean.apply_taoke_url_status;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			System.Diagnostics.Process.Start("https://shop.example");
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_qunfa_open_mulu_Click(object sender, EventArgs e)
 		{
 			// Opens the folder that holds the group launchers.
 			System.Diagnostics.Process.Start(this.appBean.qqquan_path);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void buttonOpenUUHP_Click(object sender, EventArgs e)
 		{
 			System.Diagnostics.Process.Start("https://shop.example");
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void open_qq_qun_list()
 		{
 			try
@@ -424,14 +393,12 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_qunfa_open_qun_Click(object sender, EventArgs e)
 		{
 			// Runs on its own thread so the 800 ms sleeps per group do not block the UI.
 			new Thread(new ThreadStart(this.open_qq_qun_list)).Start();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void load_weixin_qun_list()
 		{
 			try
@@ -456,7 +423,6 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void load_qq_qun_list()
 		{
 			try
@@ -535,7 +501,6 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void load_qq_qun_shunxu()
 		{
 			try
@@ -566,7 +531,6 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void load_weixin_list()
 		{
 			try
@@ -596,13 +560,11 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_qunfa_qq_shuaxin_Click(object sender, EventArgs e)
 		{
 			this.load_qq_qun_list();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button_qunfa_start_Click(object sender, EventArgs e)
 		{
 			// UserUtil.isQuanfa must approve before either starting or stopping.
@@ -717,7 +679,6 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void gengfa_qunfa()
 		{
 			try
@@ -783,7 +744,6 @@ namespace jaldemex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool check_qq_com_pid()
 		{
             bool result;

@@ -14,7 +14,6 @@ using System.Collections;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using System.Runtime.CompilerServices;
 using LitJson;
 using com.jaldemex;
 using jaldemex.util;
@@ -30,7 +29,6 @@ namespace jaldemex
         /// changing weixin_pid when member_id or either cut value is null or empty, or when
         /// anything throws.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool check_weixin_pid()
         {
             try
@@ -72,7 +70,6 @@ namespace jaldemex
         /// selection, so the method still returns tagged text with whatever getId and getLabel give
         /// for a new item. It returns an empty string only when an exception is caught.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string get_weixin_com_pid()
         {
             try
@@ -105,7 +102,6 @@ namespace jaldemex
         /// every other code does nothing. Off the UI thread it re-queues itself with BeginInvoke
         /// and returns at once, so the change happens later and asynchronously.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void set_button_enabled(int button, bool enabled)
         {
             try
@@ -136,7 +132,6 @@ namespace jaldemex
         /// comboBoxCmPUnit and comboBoxCmPPos selections. It also falls back to an empty
         /// SelectedItem when nothing is selected and returns an empty string only on an exception.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string get_qq_com_pid()
         {
             try
@@ -170,7 +165,6 @@ namespace jaldemex
         /// and the row's SendItem is taken from the Tag of its first cell. ShowDialog is modal, so
         /// this handler blocks until the dialog closes.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void send_item_show(object sender, EventArgs e)
         {
             try
@@ -194,7 +188,6 @@ namespace jaldemex
         /// Starts a Weibo login for the account on the selected row. Any exception is swallowed
         /// without logging.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void weibo_login(object sender, EventArgs e)
         {
             try
@@ -216,7 +209,6 @@ namespace jaldemex
         /// Deletes the selected send-queue item after saving the config. remove_send removes the
         /// grid row, the database entry and the item's folder.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void send_item_del(object sender, EventArgs e)
         {
             try
@@ -239,7 +231,6 @@ namespace jaldemex
         /// Removes the selected QQ group pid row, and its database entry through remove_pid_qq. It
         /// then reloads with load_follow and discards the count text that load_follow returns.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void pid_qq_del_none(object sender, EventArgs e)
         {
             try
@@ -264,7 +255,6 @@ namespace jaldemex
         /// <summary>
         /// Does the same as pid_qq_del_none for the WeChat pid grid, using remove_pid_weixin.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void pid_weixin_del_none(object sender, EventArgs e)
         {
             try
@@ -290,7 +280,6 @@ namespace jaldemex
         /// Saves the config, then removes the selected Weibo account by user_name from the grid and
         /// the database.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void weibo_del_none(object sender, EventArgs e)
         {
             try
@@ -313,7 +302,6 @@ namespace jaldemex
         /// Sends the selected queue item right away through send_tag. The return value is ignored,
         /// and send_tag removes the item from the queue in every outcome it reaches.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void send_item_send(object sender, EventArgs e)
         {
             try
@@ -338,7 +326,6 @@ namespace jaldemex
         /// status below 1 means the content may be sent; statuses 1 to 4 name the reason for
         /// skipping.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool send_tag(SendItem sendItem)
         {
             try
@@ -485,7 +472,6 @@ namespace jaldemex
         /// folder itself is kept. If follow_path does not exist, only the database and grid are
         /// cleared.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void buttonFwSndDelAll_Click(object sender, EventArgs e)
         {
             try
@@ -521,7 +507,6 @@ namespace jaldemex
         /// Removes Weibo accounts by repeatedly taking the first grid row and calling remove_weibo
         /// on its user_name. The loop ends only when the grid has no rows.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void buttonWeiboDelAll_Click(object sender, EventArgs e)
         {
             try
@@ -545,7 +530,6 @@ namespace jaldemex
         /// empty, so the whole follow_path folder is never deleted. Called off the UI thread, it
         /// waits for the UI thread through Invoke.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void remove_send(string create_date_str)
         {
             try
@@ -604,7 +588,6 @@ namespace jaldemex
         /// remove_send. When no row matches, nothing is removed, but the headers are still
         /// renumbered.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void remove_weibo(string user_name)
         {
             try
@@ -650,7 +633,6 @@ namespace jaldemex
         /// database with delete_pid. It then renumbers the headers, and it runs through Invoke when
         /// called off the UI thread.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void remove_pid_qq(int pid_id)
         {
             try
@@ -695,7 +677,6 @@ namespace jaldemex
         /// Does the same as remove_pid_qq for the WeChat pid grid. Both grids use the same
         /// delete_pid call, keyed by pid_id.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void remove_pid_weixin(int pid_id)
         {
             try
@@ -741,7 +722,6 @@ namespace jaldemex
         /// configured follow path. File.Create empties any existing file of that name. The folder
         /// must already exist, and no exception is caught here.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void create_copy_content_send(string create_date_str)
         {
             FileStream fileStream = File.Create(this.app_path + com.jaldemex.Constants.config_follow_path + "\\" + create_date_str + "\\copy_content_send.txt");
@@ -754,7 +734,6 @@ namespace jaldemex
         /// is exactly TTalkWindow, it stores the handle in appBean.weixin_win_id. Otherwise it
         /// changes nothing.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool check_weixin_window(IntPtr hWnd, IntPtr lParam)
         {
             StringBuilder stringBuilder = new StringBuilder(256);
@@ -777,25 +756,21 @@ namespace jaldemex
         /// Each of these selection handlers passes its own fixed code, 2, 4, 5 or 3, to the shared
         /// CmsUtil handler.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboBox_qq_tongyong_danyuan_SelectedIndexChanged(object sender, EventArgs e)
         {
             CmsUtil.comboBoxBrdgPUnit_SelectedIndexChanged(this, 2);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboBox_weixin_tongyong_danyuan_SelectedIndexChanged(object sender, EventArgs e)
         {
             CmsUtil.comboBoxBrdgPUnit_SelectedIndexChanged(this, 4);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboBox_weibo_tongyong_danyuan_SelectedIndexChanged(object sender, EventArgs e)
         {
             CmsUtil.comboBoxBrdgPUnit_SelectedIndexChanged(this, 5);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboBox_qq_queqiao_danyuan_SelectedIndexChanged(object sender, EventArgs e)
         {
             CmsUtil.comboBoxBrdgPUnit_SelectedIndexChanged(this, 3);
@@ -806,7 +781,6 @@ namespace jaldemex
         /// starts a login with code 1. Otherwise it asks AlimamaAdUtil to update the pid, passing
         /// the form and code 3.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void linkLabel_get_qq_guangg_queqiao_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try

@@ -20,7 +20,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Web;
@@ -34,7 +33,6 @@ namespace jaldemex
         /// so a maximized window stops above it; the cap comes from the primary screen even when
         /// the window is on another monitor. It then applies the paint styles.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void FormExIni()
         {
             MaximumSize = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Size;
@@ -48,7 +46,6 @@ namespace jaldemex
         /// move with the edges, and SupportsTransparentBackColor lets BackColor carry an alpha
         /// value.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetStyles()
         {
             SetStyle(ControlStyles.UserPaint, true);
@@ -66,7 +63,6 @@ namespace jaldemex
         /// each corner and each edge so the window can be resized by dragging there, or the plain
         /// client-area code 1 everywhere else.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void WmNcHitTest(ref Message m)
         {
             // The low and high words of LParam carry the cursor's x and y in screen coordinates;
@@ -112,7 +108,6 @@ namespace jaldemex
         /// the max image set and the tooltip "restore", and any other state gets the restore image
         /// set and the tooltip "maximize".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateMaxButton()
         {
             bool isMaxWindow = (WindowState == FormWindowState.Maximized);
@@ -144,7 +139,6 @@ namespace jaldemex
         /// whichever is rightmost only when MinimizeBox is set. Example with Width 800 and images
         /// 39, 28 and 28 pixels wide: slot 0 lands at X 761, slot 1 at 733 and slot 2 at 705.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void UpdateSystemButtonRect()
         {
             bool maxBox = MaximizeBox;
@@ -202,7 +196,6 @@ namespace jaldemex
         /// rather than thrown. It then starts the user-info worker separately, so a failure in the
         /// first part doesn't stop it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void init_()
         {
             try
@@ -265,7 +258,6 @@ namespace jaldemex
         /// and menus, loads the send table and follow, microblog and group lists, and then starts
         /// the collection and income worker threads.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void FormEx_Load(object sender, System.EventArgs e)
         {
             // Region is set in tab control coordinates, and each page's rectangle begins below the
@@ -335,7 +327,6 @@ namespace jaldemex
         /// <summary>
         /// Has an empty body, so the call from FormEx_Load has no effect.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void init_followsnd()
         {
         }
@@ -344,7 +335,6 @@ namespace jaldemex
         /// logged and the rest are still built; inside each block, items are appended and wired by
         /// index.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void init_brower()
         {
             try
@@ -440,7 +430,6 @@ namespace jaldemex
         /// through the mshtml interface, then logs it; any failure, such as a document that isn't
         /// loaded, is caught and logged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void send_content_clear(object sender, System.EventArgs e)
         {
             try
@@ -458,7 +447,6 @@ namespace jaldemex
         /// <summary>
         /// Gives the send-content browser focus before MouseUtil.paste runs, then logs the result.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void send_content_paste(object sender, System.EventArgs e)
         {
             try
@@ -478,7 +466,6 @@ namespace jaldemex
         /// CommonUtil.clipboard. A false return is logged with the message it gives back, and
         /// exceptions are logged separately.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void send_content_copy(object sender, System.EventArgs e)
         {
             try
@@ -501,7 +488,6 @@ namespace jaldemex
         /// <summary>
         /// Same as send_content_paste, but for the conversion browser webBrowser_zhuanhua.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void zhuanhua_paste(object sender, System.EventArgs e)
         {
             try
@@ -520,7 +506,6 @@ namespace jaldemex
         /// Clears the conversion browser's body the same way send_content_clear clears the
         /// send-content editor.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void zhuanhua_clear(object sender, System.EventArgs e)
         {
             try
@@ -536,7 +521,6 @@ namespace jaldemex
         /// <summary>
         /// Copies the conversion browser's body markup the same way send_content_copy does.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void zhuanhua_copy(object sender, System.EventArgs e)
         {
             try
@@ -557,7 +541,6 @@ namespace jaldemex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void flowLayoutPanel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
 
@@ -567,25 +550,21 @@ namespace jaldemex
         /// All drawn title-bar buttons are painted from SystemButtonManager onto this panel's
         /// surface.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             SystemButtonManager.DrawSystemButtons(e.Graphics);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void button2_Click(object sender, EventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void panel4_Paint(object sender, PaintEventArgs e)
         {
 
@@ -597,7 +576,6 @@ namespace jaldemex
         /// left-button presses to the button manager as a Down. The location passed on is relative
         /// to the panel that raised the event.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void plan_OnMouseDown(object sender, MouseEventArgs e)
         {
             base.OnMouseDown(e);
@@ -605,31 +583,26 @@ namespace jaldemex
                 SystemButtonManager.ProcessMouseOperate(e.Location, MouseOperate.Down);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void label1_Click(object sender, EventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void label1_Click_1(object sender, EventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tableLayoutPanel1_Paint(object sender, PaintEventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void layout_menu_Paint(object sender, PaintEventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void label2_Click(object sender, EventArgs e)
         {
 
@@ -639,14 +612,12 @@ namespace jaldemex
         /// Each side label selects its page and highlights its icon with the matching number:
         /// label8 is 1, label9 is 2, label10 is 3 and label11 is 4.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void label11_Click(object sender, EventArgs e)
         {
             tabControlMain.SelectedTab = tabPage4;
             update_icon(4);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void label10_Click(object sender, EventArgs e)
         {
             tabControlMain.SelectedTab = tabPage3;
@@ -656,7 +627,6 @@ namespace jaldemex
         /// <summary>
         /// Swallows one key combination before any control sees it, and passes everything else on.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             Keys key = keyData;
@@ -672,14 +642,12 @@ namespace jaldemex
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void label8_Click(object sender, EventArgs e)
         {
             tabControlMain.SelectedTab = tabPage1;
             update_icon(1);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void label9_Click(object sender, EventArgs e)
         {
             tabControlMain.SelectedTab = tabPage2;
@@ -689,7 +657,6 @@ namespace jaldemex
         /// Resets all four menu labels to their normal images, then gives only the chosen one its
         /// highlighted image. An index outside 1 to 4 leaves all four normal.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void update_icon(int icon_index)
         {
             label_cms.Image = Resources.cms;
@@ -716,7 +683,6 @@ namespace jaldemex
         /// Same reset-then-highlight pattern for the three send-section buttons, using background
         /// colour instead of images: all turn white, then the chosen one turns dark grey.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void update_qunfa_icon(int icon_index)
         {
 
@@ -738,13 +704,11 @@ namespace jaldemex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void on_panel_doubleclick(object sender, EventArgs e)
         {
           
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void panel3_Paint(object sender, PaintEventArgs e)
         {
 
@@ -754,14 +718,12 @@ namespace jaldemex
         /// Shows the sending page and marks button 1; button8 does the same for the settings page
         /// with index 2.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void button7_Click(object sender, EventArgs e)
         {
             tabControl_qunfa.SelectedTab = tabPage5;
             update_qunfa_icon(1);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void button8_Click(object sender, EventArgs e)
         {
 
@@ -774,7 +736,6 @@ namespace jaldemex
         /// login status false and runs the login flow again; if it does, it goes straight to
         /// updating the promotion IDs. Any exception is caught and logged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
@@ -800,19 +761,16 @@ namespace jaldemex
             }
 
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void webBrowser1_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void tabPage13_Click(object sender, EventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void FormEx_SizeChanged(object sender, EventArgs e)
         {
 
