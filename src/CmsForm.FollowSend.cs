@@ -34,8 +34,7 @@ namespace jaldemex
 		{
 			try
 			{
-				bool flag = !AlimamaUtil.check_login(this.appBean.taoke_cookie);
-				if (flag)
+				if (!AlimamaUtil.check_login(this.appBean.taoke_cookie))
 				{
 					LogUtil.log_call(this, StringResource.Get(17400));
 					this.appBean.alimama_login_status = false;
@@ -61,8 +60,7 @@ namespace jaldemex
 		{
 			try
 			{
-				bool flag = !AlimamaUtil.check_login(this.appBean.taoke_cookie);
-				if (flag)
+				if (!AlimamaUtil.check_login(this.appBean.taoke_cookie))
 				{
 					LogUtil.log_call(this, StringResource.Get(17400));
 					this.appBean.alimama_login_status = false;
@@ -126,8 +124,7 @@ namespace jaldemex
 				string innerHtml = this.webBrowser_send_content.Document.Body.InnerHtml;
 				// If there is no content, the handler logs and resets the body to an empty string,
 				// so leftover markup such as a lone empty tag does not linger.
-				bool flag2 = string.IsNullOrEmpty(innerHtml);
-				if (flag2)
+				if (string.IsNullOrEmpty(innerHtml))
 				{
 					LogUtil.log_call(this, StringResource.Get(19742));
 					(this.webBrowser_send_content.Document.DomDocument as IHTMLDocument2).body.innerHTML = "";
@@ -137,22 +134,19 @@ namespace jaldemex
 					// The PID checks apply only while checkBox_qunfa_pid is ticked. They run in a
 					// fixed order: QQ com PID, then QQ queqiao PID (both need the QQ box), then
 					// the WeChat PID. Only the first missing one is logged.
-					bool flag3 = this.checkBox_qunfa_pid.Checked && this.checkBox_qunfa_qq_boolean.Checked && string.IsNullOrEmpty(PidUtil.get_qq_com_pid_call(this, null));
-					if (flag3)
+					if (this.checkBox_qunfa_pid.Checked && this.checkBox_qunfa_qq_boolean.Checked && string.IsNullOrEmpty(PidUtil.get_qq_com_pid_call(this, null)))
 					{
 						LogUtil.log_call(this, StringResource.Get(20486));
 					}
 					else
 					{
-						bool flag4 = this.checkBox_qunfa_pid.Checked && this.checkBox_qunfa_qq_boolean.Checked && string.IsNullOrEmpty(PidUtil.get_qq_queqiao_pid_call(this, null));
-						if (flag4)
+						if (this.checkBox_qunfa_pid.Checked && this.checkBox_qunfa_qq_boolean.Checked && string.IsNullOrEmpty(PidUtil.get_qq_queqiao_pid_call(this, null)))
 						{
 							LogUtil.log_call(this, StringResource.Get(20548));
 						}
 						else
 						{
-							bool flag5 = this.checkBox_qunfa_pid.Checked && this.checkBox_qunfa_weixin_boolean.Checked && string.IsNullOrEmpty(PidUtil.get_weixin_pid_call(this, null));
-							if (flag5)
+							if (this.checkBox_qunfa_pid.Checked && this.checkBox_qunfa_weixin_boolean.Checked && string.IsNullOrEmpty(PidUtil.get_weixin_pid_call(this, null)))
 							{
 								LogUtil.log_call(this, StringResource.Get(20610));
 							}
@@ -228,8 +222,7 @@ namespace jaldemex
 			if (!flag)
 			{
 				string innerHtml = this.webBrowser_zhuanhua.Document.Body.InnerHtml;
-				bool flag2 = string.IsNullOrEmpty(innerHtml);
-				if (flag2)
+				if (string.IsNullOrEmpty(innerHtml))
 				{
 					LogUtil.log_call(this, StringResource.Get(20666));
 				}
@@ -260,15 +253,13 @@ namespace jaldemex
 		}
 
 		/// <summary>
-		/// Thread entry for copy-convert. It casts the argument array built by the click handler,
-		/// then runs ToolsUtil's conversion for this form with the HTML text from slot 1.
+		/// Thread entry for copy-convert. It runs ToolsUtil's conversion for this form with the
+		/// HTML text from slot 1 of the argument array built by the click handler.
 		/// </summary>
 		public void zhuanhua_copy_Click_call(object obj)
 		{
 			object[] array = (object[])obj;
-			CmsForm cmsForm = (CmsForm)array[0];
-			string text = (string)array[1];
-			ToolsUtil.zhuanhua_copy_Click_call(this, text);
+			ToolsUtil.zhuanhua_copy_Click_call(this, (string)array[1]);
 		}
 
 		/// <summary>
@@ -300,9 +291,8 @@ namespace jaldemex
 				this.appBean.weixin_list = windows;
 				this.dataGridView_qunfa_weixin_list.Rows.Clear();
 				int num = 0;
-				foreach (object obj in this.appBean.weixin_list)
+				foreach (string text in this.appBean.weixin_list)
 				{
-					string text = (string)obj;
 					DataGridViewRow dataGridViewRow = new DataGridViewRow();
 					this.dataGridView_qunfa_weixin_list.Rows.Add(dataGridViewRow);
 					// Row headers are 1-based. For example, the third window found goes in row
@@ -330,16 +320,14 @@ namespace jaldemex
 			try
 			{
 				string weixin_path = this.appBean.weixin_path;
-				bool flag = File.Exists(weixin_path);
-				if (flag)
+				if (File.Exists(weixin_path))
 				{
 					File.Delete(weixin_path);
 				}
 				FileStream stream = new FileStream(weixin_path, FileMode.Create);
 				StreamWriter streamWriter = new StreamWriter(stream, Encoding.GetEncoding(StringResource.Get(18004)));
-				foreach (object obj in this.appBean.weixin_list)
+				foreach (string text in this.appBean.weixin_list)
 				{
-					string text = (string)obj;
 					streamWriter.WriteLine(text);
 				}
 				// Flushing before closing makes sure buffered lines reach the file before the
@@ -381,8 +369,7 @@ namespace jaldemex
 				// Start path: sets the flag, then launches the main gengfa loop. It also starts
 				// the QQ monitor and the top-item loop, but only if their check boxes are ticked
 				// when the button is pressed.
-				bool flag2 = !this.appBean.qunfa_genfa_status;
-				if (flag2)
+				if (!this.appBean.qunfa_genfa_status)
 				{
 					this.appBean.qunfa_genfa_status = true;
 					this.thread_gengfa = new Thread(new ThreadStart(this.gengfa));
@@ -392,15 +379,13 @@ namespace jaldemex
 					this.buttonFollowSndStart.Text = StringResource.Get(20986);
 					this.buttonFollowSndStart.BackColor = Color.Gray;
 					this.buttonFollowSndStart.ForeColor = Color.Black;
-					bool @checked = this.checkBox_gengfa_qq.Checked;
-					if (@checked)
+					if (this.checkBox_gengfa_qq.Checked)
 					{
 						this.thread_gengfa_qq = new Thread(new ThreadStart(this.gengfa_qq_jiankong));
 						this.thread_gengfa_qq.IsBackground = true;
 						this.thread_gengfa_qq.Start();
 					}
-					bool checked2 = this.checkBox_qunfa_top.Checked;
-					if (checked2)
+					if (this.checkBox_qunfa_top.Checked)
 					{
 						this.thread_gengfa_top = new Thread(new ThreadStart(this.gengfa_top));
 						this.thread_gengfa_top.IsBackground = true;
@@ -461,13 +446,11 @@ namespace jaldemex
 					Thread.Sleep(1000);
 					try
 					{
-						string empty = "";
-						ArrayList arrayList = UserUtil.query_gengfa_item_list(this);
-						foreach (object obj in arrayList)
+						string msg = "";
+						ArrayList items = UserUtil.query_gengfa_item_list(this);
+						foreach (GengfaItem gengfaItem in items)
 						{
-							GengfaItem gengfaItem = (GengfaItem)obj;
-							bool flag = gengfaItem == null;
-							if (!flag)
+							if (gengfaItem != null)
 							{
 								SendItem sendItem = new SendItem();
 								sendItem.from = gengfaItem.from;
@@ -475,34 +458,31 @@ namespace jaldemex
 								sendItem.num_iid = gengfaItem.num_iid;
 								sendItem.goods_type = gengfaItem.goods_type;
 								sendItem.type = gengfaItem.type;
-								ArrayList arrayList2 = this.sendSqlUtil.query_send(sendItem.num_iid, sendItem.goods_type, out empty);
+								ArrayList sent = this.sendSqlUtil.query_send(sendItem.num_iid, sendItem.goods_type, out msg);
 								// Items already in the send store are skipped, so each num_iid and
 								// goods_type pair is processed once.
-								bool flag2 = arrayList2.Count <= 0;
-								if (flag2)
+								if (sent.Count <= 0)
 								{
 									FollowUtil.load_item(this, sendItem);
 									string content = gengfaItem.content;
-									bool flag3 = !string.IsNullOrEmpty(content);
 									// Items without content get no record, so they are seen as new
 									// again on the next pass.
-									if (flag3)
+									if (!string.IsNullOrEmpty(content))
 									{
 										sendItem.memo = CommonUtil.toText(content);
 										// Content files are grouped into one folder per
 										// create_date_str under follow_path. The folder is created
 										// on first use.
-										string text2 = this.appBean.follow_path + StringResource.Get(17890) + sendItem.create_date_str;
-										bool flag4 = !Directory.Exists(text2);
-										if (flag4)
+										string dir = this.appBean.follow_path + StringResource.Get(17890) + sendItem.create_date_str;
+										if (!Directory.Exists(dir))
 										{
-											Directory.CreateDirectory(text2);
+											Directory.CreateDirectory(dir);
 										}
-										UtilFile.write(text2 + StringResource.Get(19712), content, Encoding.GetEncoding(StringResource.Get(18004)));
+										UtilFile.write(dir + StringResource.Get(19712), content, Encoding.GetEncoding(StringResource.Get(18004)));
 										// The record is inserted only after the file has been
 										// written. If the write fails, the item stays unrecorded
 										// and is retried.
-										this.sendSqlUtil.insert(sendItem, out empty);
+										this.sendSqlUtil.insert(sendItem, out msg);
 									}
 								}
 							}
@@ -512,8 +492,7 @@ namespace jaldemex
 					{
 						// Exceptions whose text contains the resource marker are dropped without
 						// logging. Others are logged, and the loop keeps running either way.
-						bool flag5 = !ex.ToString().Contains(StringResource.Get(18710));
-						if (flag5)
+						if (!ex.ToString().Contains(StringResource.Get(18710)))
 						{
 							LogUtil.log_call(this, StringResource.Get(18788) + ex.ToString());
 						}
@@ -524,8 +503,7 @@ namespace jaldemex
 			{
 				// The outer catch is reached only when something escapes the loop, such as the
 				// abort from the stop button. After that the thread ends.
-				bool flag6 = !ex2.ToString().Contains(StringResource.Get(18710));
-				if (flag6)
+				if (!ex2.ToString().Contains(StringResource.Get(18710)))
 				{
 					LogUtil.log_call(this, StringResource.Get(18870) + ex2.ToString());
 				}
@@ -543,18 +521,15 @@ namespace jaldemex
 			{
 				for (;;)
 				{
-					bool flag = TimeUtil.is_fa(this);
-					if (flag)
+					if (TimeUtil.is_fa(this))
 					{
 						try
 						{
-							string empty = "";
-							ArrayList arrayList = UserUtil.query_gengfa_top_item_list(this);
-							foreach (object obj in arrayList)
+							string msg = "";
+							ArrayList items = UserUtil.query_gengfa_top_item_list(this);
+							foreach (GengfaItem gengfaItem in items)
 							{
-								GengfaItem gengfaItem = (GengfaItem)obj;
-								bool flag2 = gengfaItem == null;
-								if (!flag2)
+								if (gengfaItem != null)
 								{
 									SendItem sendItem = new SendItem();
 									sendItem.from = gengfaItem.from;
@@ -562,24 +537,21 @@ namespace jaldemex
 									sendItem.num_iid = gengfaItem.num_iid;
 									sendItem.goods_type = gengfaItem.goods_type;
 									sendItem.type = gengfaItem.type;
-									ArrayList arrayList2 = this.sendSqlUtil.query_send(sendItem.num_iid, sendItem.goods_type, out empty);
-									bool flag3 = arrayList2.Count <= 0;
-									if (flag3)
+									ArrayList sent = this.sendSqlUtil.query_send(sendItem.num_iid, sendItem.goods_type, out msg);
+									if (sent.Count <= 0)
 									{
 										FollowUtil.load_item(this, sendItem);
 										string content = gengfaItem.content;
-										bool flag4 = !string.IsNullOrEmpty(content);
-										if (flag4)
+										if (!string.IsNullOrEmpty(content))
 										{
 											sendItem.memo = CommonUtil.toText(content);
-											string text2 = this.appBean.follow_path + StringResource.Get(17890) + sendItem.create_date_str;
-											bool flag5 = !Directory.Exists(text2);
-											if (flag5)
+											string dir = this.appBean.follow_path + StringResource.Get(17890) + sendItem.create_date_str;
+											if (!Directory.Exists(dir))
 											{
-												Directory.CreateDirectory(text2);
+												Directory.CreateDirectory(dir);
 											}
-											UtilFile.write(text2 + StringResource.Get(19712), content, Encoding.GetEncoding(StringResource.Get(18004)));
-											this.sendSqlUtil.insert(sendItem, out empty);
+											UtilFile.write(dir + StringResource.Get(19712), content, Encoding.GetEncoding(StringResource.Get(18004)));
+											this.sendSqlUtil.insert(sendItem, out msg);
 										}
 									}
 								}
@@ -587,8 +559,7 @@ namespace jaldemex
 						}
 						catch (Exception ex)
 						{
-							bool flag6 = !ex.ToString().Contains(StringResource.Get(18710));
-							if (flag6)
+							if (!ex.ToString().Contains(StringResource.Get(18710)))
 							{
 								LogUtil.log_call(this, StringResource.Get(18788) + ex.ToString());
 							}
@@ -609,8 +580,7 @@ namespace jaldemex
 			}
 			catch (Exception ex2)
 			{
-				bool flag7 = !ex2.ToString().Contains(StringResource.Get(18710));
-				if (flag7)
+				if (!ex2.ToString().Contains(StringResource.Get(18710)))
 				{
 					LogUtil.log_call(this, StringResource.Get(18870) + ex2.ToString());
 				}
@@ -631,8 +601,7 @@ namespace jaldemex
 			if (!flag)
 			{
 				string innerHtml = this.webBrowser_zhuanhua.Document.Body.InnerHtml;
-				bool flag2 = string.IsNullOrEmpty(innerHtml);
-				if (flag2)
+				if (string.IsNullOrEmpty(innerHtml))
 				{
 					LogUtil.log_call(this, StringResource.Get(21078));
 				}
