@@ -61,7 +61,6 @@ namespace jaldemex
 						}
 						else
 						{
-							message.LParam.ToInt32();
 							string groupMessage = this.unicodeEncoding.GetString(this.unicodeEncoding.GetBytes(this.char_message_qq, 0, this.char_message_int_qq));
 							this.char_message_int_qq = 0;
 							// The group text is handed to QQqunUtil.sendGroup only once the
@@ -332,7 +331,6 @@ namespace jaldemex
 
 		private void timer_kouling_Tick(object sender, EventArgs e)
 		{
-			bool apply_taoke_url_status = this.appBean.apply_taoke_url_status;
 		}
 
 		private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -359,21 +357,21 @@ namespace jaldemex
 				// equals the group name. If none exists, it launches qqquan_path\<name>.exe, waits
 				// 800 ms and brings the window forward if it has appeared. A failed launch is
 				// swallowed, so the remaining groups are still tried.
-				foreach (string qQQunName in this.appBean.qqqun_list)
+				foreach (string qun_name in this.appBean.qqqun_list)
 				{
-					IntPtr intPtr = CmsForm.FindWindow(null, qQQunName);
+					IntPtr intPtr = CmsForm.FindWindow(null, qun_name);
 					int num = 0;
 					if (intPtr == IntPtr.Zero)
 					{
 						try
 						{
-							System.Diagnostics.Process.Start(this.appBean.qqquan_path + "\\" + qQQunName + ".exe");
+							System.Diagnostics.Process.Start(this.appBean.qqquan_path + "\\" + qun_name + ".exe");
 						}
 						catch
 						{
 						}
 						Thread.Sleep(800);
-						intPtr = CmsForm.FindWindow(null, qQQunName);
+						intPtr = CmsForm.FindWindow(null, qun_name);
 						if (intPtr != IntPtr.Zero)
 						{
 							CmsForm.SetForegroundWindow(intPtr);
@@ -437,16 +435,15 @@ namespace jaldemex
 				string[] files = System.IO.Directory.GetFiles(this.appBean.qqquan_path);
 				ArrayList arrayList = new ArrayList();
 				string text = null;
-				string[] array = files;
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < files.Length; i++)
 				{
-					string text2 = array[i];
-					if (text2.EndsWith(".exe"))
+					string file = files[i];
+					if (file.EndsWith(".exe"))
 					{
-						string text3 = System.IO.Path.GetFileName(text2);
+						string file_name = System.IO.Path.GetFileName(file);
 						// Keeps the text before the first ".exe", so "Group1.exe" becomes
 						// "Group1".
-						text = text3.Substring(0, text3.IndexOf(".exe"));
+						text = file_name.Substring(0, file_name.IndexOf(".exe"));
 						arrayList.Add(text);
 					}
 				}
@@ -455,41 +452,41 @@ namespace jaldemex
 				for (int i = this.appBean.qqqun_list.Count - 1; i >= 0; i--)
 				{
 					string str = (string)this.appBean.qqqun_list[i];
-					bool flag = false;
+					bool found = false;
 					foreach (string a in arrayList)
 					{
 						if (str.Equals(a))
 						{
-							flag = true;
+							found = true;
 						}
 					}
-					if (!flag)
+					if (!found)
 					{
 						this.appBean.qqqun_list.RemoveAt(i);
 					}
 				}
-				foreach (string text4 in arrayList)
+				foreach (string name in arrayList)
 				{
-					bool flag2 = false;
-					foreach (string a2 in this.appBean.qqqun_list)
+					bool found = false;
+					foreach (string a in this.appBean.qqqun_list)
 					{
-						if (text4.Equals(a2))
+						if (name.Equals(a))
 						{
-							flag2 = true;
+							found = true;
 						}
 					}
-					if (!flag2)
+					if (!found)
 					{
-						this.appBean.qqqun_list.Add(text4);
+						this.appBean.qqqun_list.Add(name);
 					}
 				}
 				int num = 0;
-				foreach (string qQQunName in this.appBean.qqqun_list)
+				foreach (string qun_name in this.appBean.qqqun_list)
 				{
 					DataGridViewRow dataGridViewRow = new DataGridViewRow();
 					this.dataGridView_qunfa_qq_list.Rows.Add(dataGridViewRow);
 					this.dataGridView_qunfa_qq_list.Rows[num].HeaderCell.Value = num + 1 + "";
-					this.dataGridView_qunfa_qq_list[0, num].Value = qQQunName;
+					this.dataGridView_qunfa_qq_list[0, num].Value = qun_name;
 					// Every group starts with the same status text in the second column.
 					this.dataGridView_qunfa_qq_list[1, num].Value = "请发送";
 					num++;
@@ -697,8 +694,7 @@ namespace jaldemex
 							if (this.dataGridViewFollowSnd.Rows.Count > 0)
 							{
 								SendItem sendItem = (SendItem)this.dataGridViewFollowSnd[0, 0].Tag;
-								bool flag = this.send_tag(sendItem);
-								if (flag)
+								if (this.send_tag(sendItem))
 								{
 									try
 									{
