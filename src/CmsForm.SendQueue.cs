@@ -74,19 +74,19 @@ namespace jaldemex
         {
             try
             {
-                SelectedItem objLang = (SelectedItem)comboBox_weixin_tongyong_danyuan.SelectedItem;
-                if (objLang == null)
+                SelectedItem unit = (SelectedItem)comboBox_weixin_tongyong_danyuan.SelectedItem;
+                if (unit == null)
                 {
-                    objLang = new SelectedItem();
+                    unit = new SelectedItem();
                 }
-                string str = "<aid>" + objLang.getId() + "</aid><aid_name>" + objLang.getLabel() + "</aid_name>";
+                string str = "<aid>" + unit.getId() + "</aid><aid_name>" + unit.getLabel() + "</aid_name>";
 
-                SelectedItem objLang2 = (SelectedItem)comboBox_weixin_tongyong_weizhi.SelectedItem;
-                if (objLang2 == null)
+                SelectedItem position = (SelectedItem)comboBox_weixin_tongyong_weizhi.SelectedItem;
+                if (position == null)
                 {
-                    objLang2 = new SelectedItem();
+                    position = new SelectedItem();
                 }
-                string str2 = "<sid>" + objLang2.getId() + "</sid><sid_name>" + objLang2.getLabel() + "</aid_name>";
+                string str2 = "<sid>" + position.getId() + "</sid><sid_name>" + position.getLabel() + "</aid_name>";
                 string[] strs = { "<pid>", appBean.member_id, "</pid>", str, "</pid>", str2 };
                 return string.Concat(strs);
             }
@@ -136,19 +136,19 @@ namespace jaldemex
         {
             try
             {
-                SelectedItem objLang = (SelectedItem)comboBoxCmPUnit.SelectedItem;
-                if (objLang == null)
+                SelectedItem unit = (SelectedItem)comboBoxCmPUnit.SelectedItem;
+                if (unit == null)
                 {
-                    objLang = new SelectedItem();
+                    unit = new SelectedItem();
                 }
-                string str = "<aid>" + objLang.getId() + "</aid><aid_name>" + objLang.getLabel() + "</aid_name>";
+                string str = "<aid>" + unit.getId() + "</aid><aid_name>" + unit.getLabel() + "</aid_name>";
 
-                SelectedItem objLang2 = (SelectedItem)comboBoxCmPPos.SelectedItem;
-                if (objLang2 == null)
+                SelectedItem position = (SelectedItem)comboBoxCmPPos.SelectedItem;
+                if (position == null)
                 {
-                    objLang2 = new SelectedItem();
+                    position = new SelectedItem();
                 }
-                string str2 = "<sid>" + objLang2.getId() + "</sid><sid_name>" + objLang2.getLabel() + "</aid_name>";
+                string str2 = "<sid>" + position.getId() + "</sid><sid_name>" + position.getLabel() + "</aid_name>";
 
                 string[] strs = { "<pid>", appBean.member_id, "</pid>", str, "</pid>", str2 };
                 return string.Concat(strs);
@@ -358,7 +358,7 @@ namespace jaldemex
                 {
                     if (!string.IsNullOrEmpty(contentItem.num_iid))
                     {
-                        string text2 = "";
+                        string msg = "";
                         // The repeat limit comes from textBox_qunfa_times. If the text is not an
                         // integer, int.Parse throws, the exception is ignored and the limit stays
                         // at 1.
@@ -371,7 +371,7 @@ namespace jaldemex
                         // query_send_item looks up earlier sends of this num_iid with the limit.
                         // Any returned row means the item is skipped. Example: with the limit at 2
                         // and one matching row, the item is skipped.
-                        ArrayList arrayList = this.sendSqlUtil.query_send_item(contentItem.num_iid, limit, out text2);
+                        ArrayList arrayList = this.sendSqlUtil.query_send_item(contentItem.num_iid, limit, out msg);
                         if (arrayList.Count > 0)
                         {
                             LogUtil.log_call(this, limit + "次,已经发送者，不重复发送");
@@ -443,13 +443,13 @@ namespace jaldemex
                     {
                         // Status 4 rereads the limit only to put it in the log message, with the
                         // same fallback to 1.
-                        int limit2 = 1;
+                        int limit = 1;
                         try
                         {
-                            limit2 = int.Parse(this.textBox_qunfa_times.Text.Trim());
+                            limit = int.Parse(this.textBox_qunfa_times.Text.Trim());
                         }
                         catch (Exception) { }
-                        LogUtil.log_call(this, limit2 + "次,已经发送者，不重复发送");
+                        LogUtil.log_call(this, limit + "次,已经发送者，不重复发送");
                         this.remove_send(sendItem.create_date_str);
                         return false;
                     }
@@ -736,13 +736,13 @@ namespace jaldemex
         /// </summary>
         public bool check_weixin_window(IntPtr hWnd, IntPtr lParam)
         {
-            StringBuilder stringBuilder = new StringBuilder(256);
-            GetWindowText(hWnd, stringBuilder, stringBuilder.Capacity);
-            if (stringBuilder.ToString() != string.Empty && stringBuilder.ToString().Contains("阿里旺旺"))
+            StringBuilder title = new StringBuilder(256);
+            GetWindowText(hWnd, title, title.Capacity);
+            if (title.ToString() != string.Empty && title.ToString().Contains("阿里旺旺"))
             {
-                StringBuilder stringBuilder2 = new StringBuilder(2000);
-                GetClassName(hWnd, stringBuilder2, 2000);
-                if (!"TTalkWindow".Equals(stringBuilder2.ToString()))
+                StringBuilder class_name = new StringBuilder(2000);
+                GetClassName(hWnd, class_name, 2000);
+                if (!"TTalkWindow".Equals(class_name.ToString()))
                 {
                     return true;
                 }
