@@ -98,7 +98,7 @@ namespace jaldemex.Tests
             return form.sendSqlUtil.query_send_item(num_iid, 1, out msg).Count;
         }
 
-        // J7: the follow button fills the queue from the back end's follow and top items.
+        // The follow button fills the queue from the back end's follow and top items.
         [Fact]
         public void FollowButtonFillsQueue()
         {
@@ -117,7 +117,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J9: the first item goes to the microblog, filled and recorded; its twin is skipped.
+        // The first item goes to the microblog, filled and recorded; its twin is skipped.
         [Fact]
         public void TimedSendPostsThenSkipsWithinHours()
         {
@@ -160,7 +160,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J10: the manual send queues and sends; the manual queue cannot read the editor here (no engine).
+        // The manual send queues and sends; the manual queue cannot read the editor here (no engine).
         [Fact]
         public void ManualSendQueuesAndSends()
         {
@@ -178,7 +178,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J15: the user's link / token lands on the clipboard.
+        // The user's link / token lands on the clipboard.
         [Fact]
         public void ToolsConvertAndCopy()
         {

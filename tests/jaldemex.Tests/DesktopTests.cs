@@ -20,7 +20,7 @@ namespace jaldemex.Tests
             return process;
         }
 
-        // J9/J12: QqUtil.send types into the open group's window and marks the missing one;
+        // QqUtil.send types into the open group's window and marks the missing one;
         // getWindows lists only the windows of the class asked for; background sending finds its
         // window by a marker at the end of a long title.
         [Fact]
@@ -61,7 +61,7 @@ namespace jaldemex.Tests
             }
         }
     
-        // J7: the group monitor's messages come back through message 1126; only the watched
+        // The group monitor's messages come back through message 1126; only the watched
         // group's message lands in the queue.
         [Fact]
         public void MonitorMessagesReachTheQueue()
@@ -84,7 +84,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J5: the sign-in helper signs in to the platform's stand-in and its cookie, sent back
+        // The sign-in helper signs in to the platform's stand-in and its cookie, sent back
         // through message 1125, is stored and confirmed.
         [Fact]
         public void SignInHelperCookieIsStored()

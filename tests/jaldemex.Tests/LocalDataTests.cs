@@ -63,7 +63,7 @@ namespace jaldemex.Tests
             Ui.Call(form, handler, null, EventArgs.Empty);
         }
 
-        // J3: saved settings come back after a restart, slot combos with their items; empty templates get defaults.
+        // Saved settings come back after a restart, slot combos with their items; empty templates get defaults.
         [Fact]
         public void SettingsSaveAndRestart()
         {
@@ -100,7 +100,7 @@ namespace jaldemex.Tests
             Assert.Contains("{口令}", again.appBean.weixin_template);
         }
 
-        // J8: queued items listed, one shown and deleted, then all cleared: grid, database and folders agree.
+        // Queued items listed, one shown and deleted, then all cleared: grid, database and folders agree.
         [Fact]
         public void SendQueueShowDeleteClear()
         {
@@ -135,7 +135,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J11, J12: QQ groups merge the launchers with the saved order, also on refresh; WeChat names come from their file.
+        // QQ groups merge the launchers with the saved order, also on refresh; WeChat names come from their file.
         [Fact]
         public void GroupListsFromLaunchersAndFiles()
         {
@@ -166,7 +166,7 @@ namespace jaldemex.Tests
             }
         }
 
-        // J13: accounts added, one deleted, the rest listed after a restart, then all cleared.
+        // Accounts added, one deleted, the rest listed after a restart, then all cleared.
         [Fact]
         public void WeiboAccounts()
         {
@@ -192,7 +192,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J14: group names picked, QQ and WeChat pids added and listed, one deleted.
+        // Group names picked, QQ and WeChat pids added and listed, one deleted.
         [Fact]
         public void GroupPids()
         {

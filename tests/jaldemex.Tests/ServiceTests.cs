@@ -49,7 +49,7 @@ namespace jaldemex.Tests
             return JsonMapper.ToObject(s.Read(file).Split('\n')[0]);
         }
 
-        // J5: the affiliate cookie is checked; a stale one starts the sign-in again.
+        // The affiliate cookie is checked; a stale one starts the sign-in again.
         [Fact]
         public void AlimamaLoginButtonChecksCookie()
         {
@@ -67,7 +67,7 @@ namespace jaldemex.Tests
             }
         }
 
-        // J6: each slot link puts the account's units into its unit combo and the first unit's slots
+        // Each slot link puts the account's units into its unit combo and the first unit's slots
         // into its slot combo; choosing another unit loads its slots.
         [Fact]
         public void SlotLinksFillUnitsAndSlots()
@@ -93,7 +93,7 @@ namespace jaldemex.Tests
             }
         }
 
-        // J16: the apply toggle lets the CMS worker convert and upload the items with counts; the
+        // The apply toggle lets the CMS worker convert and upload the items with counts; the
         // timer lists the post pages and the collector queues each one once.
         [Fact]
         public void CmsConvertsItemsAndCollectsPages()
@@ -133,7 +133,7 @@ namespace jaldemex.Tests
             }
         }
 
-        // J17: the binding button binds the user to the member, ini_ reports it, and the income
+        // The binding button binds the user to the member, ini_ reports it, and the income
         // worker uploads the summed income.
         [Fact]
         public void BindingAndIncome()
@@ -155,7 +155,7 @@ namespace jaldemex.Tests
             }
         }
 
-        // J18: the cookie is uploaded on a loop until the button is clicked again.
+        // The cookie is uploaded on a loop until the button is clicked again.
         [Fact]
         public void CookieUploadToggle()
         {
@@ -174,7 +174,7 @@ namespace jaldemex.Tests
             }
         }
 
-        // J19: the order toggle reads the account's orders and uploads them.
+        // The order toggle reads the account's orders and uploads them.
         [Fact]
         public void OrderUploadToggle()
         {
@@ -193,7 +193,7 @@ namespace jaldemex.Tests
             }
         }
 
-        // J20: without a licence a gated handler refuses; the user-info worker takes the licence
+        // Without a licence a gated handler refuses; the user-info worker takes the licence
         // server's refusal and updates the label.
         [Fact]
         public void LicenceGateAndUserInfo()

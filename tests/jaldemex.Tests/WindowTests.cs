@@ -7,7 +7,7 @@ namespace jaldemex.Tests
 {
     public class WindowTests
     {
-        // J1: the drawn buttons are laid out from the right edge and act on release; the side
+        // The drawn buttons are laid out from the right edge and act on release; the side
         // labels and the three group-send buttons switch pages.
         [Fact]
         public void ChromeButtonsAndPageSwitching()
@@ -47,7 +47,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J1: the edges of a normal window are resize zones, the inside is client area.
+        // The edges of a normal window are resize zones, the inside is client area.
         [Fact]
         public void EdgesAreResizeZones()
         {
@@ -66,7 +66,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J2: closing hides the window instead of ending the program; a left click on the tray
+        // Closing hides the window instead of ending the program; a left click on the tray
         // icon shows it again.
         [Fact]
         public void CloseHidesAndTrayClickShows()
@@ -81,7 +81,7 @@ namespace jaldemex.Tests
             form.Dispose();
         }
 
-        // J4: a tag button puts its tag at the caret of its template box.
+        // A tag button puts its tag at the caret of its template box.
         [Fact]
         public void TagLandsAtCaret()
         {
